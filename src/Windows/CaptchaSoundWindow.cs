@@ -1,0 +1,36 @@
+namespace FenviTec.Publisher.UI.Web.Windows
+{
+    using System;
+    using System.IO;
+    using System.Web;
+    using FenviTec.Common.UI.Security;
+    using FenviTec.Publisher.Common.Keys;
+
+    public class CaptchaSoundWindow : CaptchaWindow
+    {
+        protected override void PageLoad(object sender, EventArgs e)
+        {
+            HttpContext context = HttpContext.Current;
+            if (context.Session != null && context.Session[SessionKeys.Captcha] != null)
+            {
+                var captcha = new Captcha((string)context.Session[SessionKeys.Captcha]);
+                Response.Clear();
+                Response.ContentType = "audio/wav";
+                Stream audioStream = captcha.SoundStream;
+                captcha.Dispose();
+                audioStream.Seek(0, SeekOrigin.Begin);
+                const int chunk = 1000;
+                long response;
+                var buffer = new byte[audioStream.Length];
+                do
+                {
+                    response = audioStream.Read(buffer, 0, chunk);
+                    if (response > 0)
+                    {
+                        context.Response.OutputStream.Write(buffer, 0, (int)response);
+                    }
+                } while (response == chunk);
+            }
+        }
+    }
+}

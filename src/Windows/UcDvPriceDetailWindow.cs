@@ -1,0 +1,22 @@
+namespace FenviTec.Publisher.UI.Web.Windows
+{
+    using System;
+    using FenviTec.Publisher.Data.Entities;
+    using Publisher.Data.Managers;
+
+    public class UcDvPriceDetailWindow : UcDvWindow<Prices, PricesPrice>
+    {
+        #region Event Handlers
+
+        public override void OnInit(object sender, EventArgs e)
+        {
+            Em = new EmPrices();
+            base.OnInit(sender, e);
+        }
+
+        #endregion
+
+        #region Non-Interface Methods
+        #endregion
+    }
+}

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using FenviTec.Common.Web.UI;
 using FenviTec.Publisher.Data.Entities;
-using FenviTec.Publisher.Data.Enums;
 using FenviTec.Publisher.Data.Interfaces;
 using FenviTec.Publisher.Data.Managers;
 using FenviTec.Publisher.Common;

@@ -6,6 +6,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
     using System.Web.UI.WebControls;
     using FenviTec.Publisher.Data.Interfaces;
     using FenviTec.Publisher.UI.Web.ViewsInterfaces;
+    using FenviTec.Publisher.UI.Web.Controllers;
 
     public class UcGvBase<TParent, TChild> : UcBase, IGridViewBase
         where TParent : IDataEntities<TChild>

@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using FenviTec.Common.Library.Forms.Uc;
 using FenviTec.Publisher.Data.Entities;
 using FenviTec.Publisher.Data.Managers;
 using FenviTec.Publisher.UI.Web.Controllers;

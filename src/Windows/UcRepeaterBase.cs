@@ -5,6 +5,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
     using System.Web.UI.WebControls;
     using FenviTec.Publisher.Data.Interfaces;
     using FenviTec.Publisher.UI.Web.ViewsInterfaces;
+    using FenviTec.Publisher.UI.Web.Controllers;
 
     public class UcRepeaterBase<TParent, TChild> : UcBase, IRepeaterViewBase
         where TParent : IDataEntities<TChild>

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="FenviTec.Publisher.UI.Web.App.GlobalBase" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="FenviTec.Publisher.UI.Web.Windows.ImageCreateWindow" %>

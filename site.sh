@@ -26,8 +26,8 @@ wait_for_port() {
 }
 
 start() {
-    dotnet build "$SRC/FenviTec.Publisher.UI.Web.csproj" -nologo -v q
-    mkdir -p "$RUN/mail" "$SRC/Assets/sounds"
+    dotnet build "$ROOT/tests/FenviTec.Publisher.UI.Web.Tests.csproj" -nologo -v q
+    mkdir -p "$SRC/Assets/sounds"
     [ -f "$DB" ] || sqlite3 "$DB" < "$SRC/App_Data/schema.sql"
     printf '<appSettings>\n  <add key="App_Path" value="%s" />\n</appSettings>\n' "$SRC" > "$SRC/AppPath.config"
     sed -e "s|@RUN@|$RUN|g; s|@SRC@|$SRC|g; s|@HTTP_PORT@|$HTTP_PORT|; s|@FASTCGI_PORT@|$FASTCGI_PORT|" \
@@ -56,7 +56,7 @@ case "${1:-}" in
         mkdir -p "$RUN"
         start
         SITE_URL="http://127.0.0.1:$HTTP_PORT/" SITE_MAILDIR="$RUN/mail" SITE_DB="$DB" \
-            dotnet test "$ROOT/tests/FenviTec.Publisher.UI.Web.Tests.csproj" -nologo
+            dotnet test "$ROOT/tests/FenviTec.Publisher.UI.Web.Tests.csproj" -nologo --no-build
         ;;
     *)
         echo "usage: $0 start|test" >&2

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Web;
+using System.Web.Security;
 using FenviTec.Publisher.Data.Entities;
 using FenviTec.Publisher.Data.Managers;
 using FenviTec.Publisher.UI.Web.Controllers;
@@ -87,6 +89,34 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Assert.Equal(0, _products.Update(new ProductsProduct { ID = 99, ProductCode = "Z9" }));
             Assert.Contains("99", _products.Message);
             Assert.Equal(2, Codes(null).Length);
+        }
+
+        [Fact]
+        public void AuthenticationCookieCarriesTheSessionAndRolesAndPersistsOnlyWhenRemembered()
+        {
+            // Once a request is current, System.Web reads the settings of the whole AppDomain
+            // from its own files, so the cookies are made in a domain of their own.
+            AppDomain domain = AppDomain.CreateDomain("cookies", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(MakeAuthenticationCookies);
+            var tickets = (string[])domain.GetData("tickets");
+            AppDomain.Unload(domain);
+
+            Assert.Equal(new[] { "9b2f|Admin,User|False", "9b2f|Admin,User|True" }, tickets);
+        }
+
+        private static void MakeAuthenticationCookies()
+        {
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new System.IO.StringWriter()));
+            var person = new PeoplePerson { SessionGUID = "9b2f", Roles = "Admin,User", RegisteredWebsite = "/" };
+            AppDomain.CurrentDomain.SetData("tickets", new[] { false, true }.Select(rememberMe =>
+            {
+                person.RememberMe = rememberMe;
+                new Authentication().CreateAuthenticationCookie(person);
+                FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(HttpContext.Current.Response.Cookies[FormsAuthentication.FormsCookieName].Value);
+                return ticket.Name + "|" + ticket.UserData + "|" + ticket.IsPersistent;
+            }).ToArray());
         }
     }
 }

@@ -67,32 +67,41 @@ namespace FenviTec.Common.UI.Security
 
         private Bitmap Draw(Color foreColor, Color backColor, int width, int height, double relativeFontSize)
         {
-            var bitmap = new Bitmap(width, height);
-            var area = new RectangleF(0, 0, width, height);
-            using (Graphics graphics = Graphics.FromImage(bitmap))
+            var text = new Bitmap(width, height);
+            using (Graphics graphics = Graphics.FromImage(text))
             using (var font = new Font(FontFamily.GenericSansSerif, (float)(height * relativeFontSize), FontStyle.Bold, GraphicsUnit.Pixel))
-            using (var path = new GraphicsPath())
-            using (var textBrush = new HatchBrush(HatchStyle.LargeConfetti, foreColor, backColor))
-            using (var noiseBrush = new SolidBrush(foreColor))
+            using (var brush = new SolidBrush(foreColor))
             using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
             {
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 graphics.Clear(backColor);
-                path.AddString(_text, font.FontFamily, (int)font.Style, font.Size, area, format);
-                // Moving each corner of the text inwards by a random amount distorts it.
-                float skew = Math.Max(width, height) / 8F;
-                PointF[] corners =
+                // Each character is turned, and raised or lowered, by a random amount.
+                float step = (float)width / Math.Max(_text.Length, 1);
+                for (int i = 0; i < _text.Length; i++)
                 {
-                    new PointF(Next(skew), Next(skew)), new PointF(width - Next(skew), Next(skew)),
-                    new PointF(Next(skew), height - Next(skew)), new PointF(width - Next(skew), height - Next(skew))
-                };
-                path.Warp(corners, area, new Matrix(), WarpMode.Perspective, 0F);
-                graphics.FillPath(textBrush, path);
+                    graphics.ResetTransform();
+                    graphics.TranslateTransform(step * (i + 0.5F), height * (0.375F + Next(0.25F)));
+                    graphics.RotateTransform(Next(50) - 25);
+                    graphics.DrawString(_text[i].ToString(), font, brush, 0, 0, format);
+                }
+                graphics.ResetTransform();
                 for (int i = 0; i < width * height / 40; i++)
                 {
-                    graphics.FillEllipse(noiseBrush, Next(width), Next(height), Next(3), Next(3));
+                    graphics.FillEllipse(brush, Next(width), Next(height), Next(3), Next(3));
                 }
             }
+            // A sine wave moves each column up or down, which bends the text.
+            var bitmap = new Bitmap(width, height);
+            float phase = Next(7);
+            for (int x = 0; x < width; x++)
+            {
+                int shift = (int)(height / 10.0 * Math.Sin(phase + x / 12.0));
+                for (int y = 0; y < height; y++)
+                {
+                    bitmap.SetPixel(x, y, text.GetPixel(x, (y + shift + height) % height));
+                }
+            }
+            text.Dispose();
             return bitmap;
         }
 
@@ -102,12 +111,13 @@ namespace FenviTec.Common.UI.Security
         }
 
         /// <summary>
-        /// Only letters and digits are spoken, each by its name.
+        /// Only letters and digits are spoken, each by its name and followed by a pause.
         /// </summary>
         private void Speak(string output, Stream stream)
         {
-            string characters = new string((_text ?? string.Empty).Where(char.IsLetterOrDigit).ToArray());
-            var startInfo = new ProcessStartInfo(SpeechProgram, "-m -s 120 " + output + " \"<say-as interpret-as='characters'>" + characters + "</say-as>\"")
+            string characters = string.Concat((_text ?? string.Empty).Where(char.IsLetterOrDigit)
+                .Select(c => "<say-as interpret-as='characters'>" + c + "</say-as><break time='250ms'/>"));
+            var startInfo = new ProcessStartInfo(SpeechProgram, "-m -s 120 " + output + " \"" + characters + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = stream != null

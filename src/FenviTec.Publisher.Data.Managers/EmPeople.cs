@@ -1,7 +1,8 @@
 using System;
 using System.Configuration;
 using System.Linq;
-using System.Web.Security;
+using System.Security.Cryptography;
+using System.Text;
 using FenviTec.Common.UI.Security;
 using FenviTec.Publisher.Data.Entities;
 
@@ -132,7 +133,12 @@ namespace FenviTec.Publisher.Data.Managers
 
         private static string Hash(string seed, string password)
         {
-            return FormsAuthentication.HashPasswordForStoringInConfigFile(seed + (password ?? string.Empty).ToLower(), ConfigurationManager.AppSettings["Hash_Algorithm"]);
+            // The upper-case hex of the hash, as FormsAuthentication.HashPasswordForStoringInConfigFile gives it.
+            using (HashAlgorithm algorithm = HashAlgorithm.Create(ConfigurationManager.AppSettings["Hash_Algorithm"]))
+            {
+                byte[] hash = algorithm.ComputeHash(Encoding.UTF8.GetBytes(seed + (password ?? string.Empty).ToLower()));
+                return string.Concat(hash.Select(b => b.ToString("X2")));
+            }
         }
     }
 }

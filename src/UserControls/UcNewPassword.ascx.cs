@@ -1,0 +1,17 @@
+using System;
+using FenviTec.Publisher.UI.Web.Controllers;
+using FenviTec.Publisher.UI.Web.Windows;
+
+public partial class UcNewPassword : UcBase
+{
+    protected override void OnInit(EventArgs e)
+    {
+        UcFormView = new UcNewPasswordWindow { UsernameField = UsernameField };
+        base.FieldSet = FieldSet;
+        base.FormTitleLegend = FormTitleLegend;
+        base.SavedContentLabel = SavedContentLabel;
+        base.ErrorContentLabel = ErrorContentLabel;
+        base.SubmitButton = SubmitButton;
+        base.OnInit(e);
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using FenviTec.Publisher.UI.Web.Controllers;
+using FenviTec.Publisher.UI.Web.Windows;
+
+public partial class UcPersonBankDetails : UcBase
+{
+    protected override void OnInit(EventArgs e)
+    {
+        UcFormView = new UcPersonBankDetailsWindow
+        {
+            BankNameField = BankNameField, Address1Field = Address1Field, Address2Field = Address2Field, Address3Field = Address3Field,
+            CityField = CityField, RegionField = RegionField, PostalCodeField = PostalCodeField, SortCodeField = SortCodeField,
+            AccountNoField = AccountNoField
+        };
+        base.FieldSet = FieldSet;
+        base.FormTitleLegend = FormTitleLegend;
+        base.BlankContentLabel = BlankContentLabel;
+        base.EditContentLabel = EditContentLabel;
+        base.SavedContentLabel = SavedContentLabel;
+        base.ErrorContentLabel = ErrorContentLabel;
+        base.SubmitButton = SubmitButton;
+        base.OnInit(e);
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Mono.Data.Sqlite;
+
+namespace FenviTec.Publisher.UI.Web.Tests
+{
+    public static class Helpers
+    {
+        private const string Characters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
+        private const int WavHeader = 44;
+
+        /// <summary>
+        /// Works out the captcha from its sound, as a listener would: espeak-ng speaks the same
+        /// text the same way, with a pause after each character, so each right character makes
+        /// a longer start match the site's WAV.
+        /// </summary>
+        public static string HearCaptcha(byte[] sound)
+        {
+            char[] answer = new string('A', 8).ToCharArray();
+            for (int i = 0; i < answer.Length; i++)
+            {
+                answer[i] = Characters.OrderByDescending(c =>
+                {
+                    answer[i] = c;
+                    byte[] spoken = Speak(new string(answer));
+                    int same = WavHeader;
+                    while (same < spoken.Length && same < sound.Length && spoken[same] == sound[same])
+                    {
+                        same++;
+                    }
+                    return same;
+                }).First();
+            }
+            return new string(answer);
+        }
+
+        private static byte[] Speak(string text)
+        {
+            string characters = string.Concat(text.Select(c => "<say-as interpret-as='characters'>" + c + "</say-as><break time='250ms'/>"));
+            var start = new ProcessStartInfo("espeak-ng", "-m -s 120 --stdout \"" + characters + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (Process process = Process.Start(start))
+            using (var sound = new MemoryStream())
+            {
+                process.StandardOutput.BaseStream.CopyTo(sound);
+                process.WaitForExit();
+                return sound.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Runs SQL on the running site's database and returns the first value.
+        /// </summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var connection = new SqliteConnection("Data Source=" + SiteClient.DatabaseFile))
+            using (var command = new SqliteCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@" + i, values[i]);
+                }
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// Stores a new, active person who has signed in before, with a user name unique to this
+        /// run; returns the user name.
+        /// </summary>
+        public static string AddPerson(string password, string roles = "User")
+        {
+            string username = "p" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string seed = Guid.NewGuid().ToString("N");
+            Sql("INSERT INTO People (Title, Name, Surname, Email, Username, Password, Seed, Active, Roles, RegisteredWebsite, RegisteredDateTime, NoTimesLoggedIn, DateOfBirthDateTime) " +
+                "VALUES ('Ms', 'Pat', @0, @1, @0, @2, @3, 1, @4, '/', '2026-02-03 00:00:00', 1, '1990-05-17 00:00:00')",
+                username, username + "@localhost", Sha1(seed + password), seed, roles);
+            return username;
+        }
+
+        /// <summary>
+        /// The password hash that the site stores (Hash_Algorithm SHA1), made without System.Web,
+        /// whose settings would replace the tests' own.
+        /// </summary>
+        private static string Sha1(string text)
+        {
+            using (SHA1 sha1 = SHA1.Create())
+            {
+                return string.Concat(sha1.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("X2")));
+            }
+        }
+
+        public static SiteClient SignIn(string username, string password, bool rememberMe = false)
+        {
+            var site = new SiteClient();
+            site.Get("Account/Login.aspx");
+            site.Submit("SubmitButton", ("UsernameField", username), ("PasswordField", password), ("RememberMeField", rememberMe ? "on" : null));
+            return site;
+        }
+    }
+}

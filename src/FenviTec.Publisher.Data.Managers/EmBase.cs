@@ -115,11 +115,12 @@ namespace FenviTec.Publisher.Data.Managers
         }
 
         /// <summary>
-        /// Stores the fields whose values differ between oldItem and item.
+        /// Stores the fields whose values differ between olditem and item. The names follow
+        /// the data source's OldValuesParameterFormatString, "old{0}".
         /// </summary>
-        public int Update(TChild oldItem, TChild item)
+        public int Update(TChild olditem, TChild item)
         {
-            return Update(item, typeof(TChild).GetProperties().Where(p => p.Name != IdFieldName && !Equals(p.GetValue(oldItem, null), p.GetValue(item, null))).ToList());
+            return Update(item, typeof(TChild).GetProperties().Where(p => p.Name != IdFieldName && !Equals(p.GetValue(olditem, null), p.GetValue(item, null))).ToList());
         }
 
         public int GetNewRecordId()

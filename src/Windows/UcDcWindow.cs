@@ -126,7 +126,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 						continue;
 
 					// Test for date fields
-					formattedValue = !DateTime.TryParse(p.GetValue(resultItem, null).ToString(), out dt) 
+					formattedValue = !(p.PropertyType == typeof(DateTime) && DateTime.TryParse(p.GetValue(resultItem, null).ToString(), out dt)) 
                                      ? HttpContext .Current.Server.HtmlDecode(p.GetValue(resultItem, null).ToString()) 
                                      : dt.ToString(DateFormat);
 
@@ -231,10 +231,14 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
 			foreach (DictionaryEntry pair in new ArrayList(values))
 			{
-				if (pair.Value != null)
+				// An empty box gives the field's empty value (null, 0, DateTime.MinValue), which the data source can convert.
+				Type fieldType = typeof(TChild).GetProperty(pair.Key.ToString())?.PropertyType;
+				if (pair.Value != null && pair.Value.ToString().Length == 0)
+					((IDictionary)values)[pair.Key] = fieldType != null && fieldType.IsValueType ? Activator.CreateInstance(fieldType) : null;
+				else if (pair.Value != null)
 				{
 					// Test for date fields
-					((IDictionary)values)[pair.Key] = !DateTime.TryParse(pair.Value.ToString(), out dt) 
+					((IDictionary)values)[pair.Key] = !(fieldType == typeof(DateTime) && DateTime.TryParse(pair.Value.ToString(), out dt)) 
                                                      ? HttpContext.Current.Server.HtmlEncode(((IDictionary) values)[pair.Key].ToString()) 
                                                      : dt.ToString(DateFormat);
 				}

@@ -58,7 +58,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
         protected override void PopulateSelectedForeignValues()
         {
-            var item = Em.SelectChildById((int)DvControl.SelectedValue);
+            var item = Em.SelectChildById(SelectedValue);
 
             if (item == null) return;
 

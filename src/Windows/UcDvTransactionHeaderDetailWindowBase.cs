@@ -96,7 +96,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         {
             // Returns early when no header matches the selected id, which leaves every label
             // unchanged.
-            TChild parentItem = Em.SelectChildById((int)DvControl.SelectedValue);
+            TChild parentItem = Em.SelectChildById(SelectedValue);
             if (Equals(parentItem, default(TChild)))
                 return;
 

@@ -220,7 +220,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// <summary>
         /// Fills the list with the manager's rows that pass the filter, in ID order: the value
         /// field as value and the text fields, joined by ": ", as text. A first item goes on top
-        /// when firstText is set, or DropDownNoValuesText when there are no rows.
+        /// when firstText is set, or DropDownNoValuesText when there are no rows. A selected
+        /// value that is still in the list stays selected.
         /// </summary>
         public void PopulateDropDownListFromEntity<TParent, TChild>(IEmBase<TParent, TChild> em, string filterExpressions, string valueFieldName, string textFieldNames, DropDownList dropDownList, string firstText, string firstValue)
             where TParent : IDataEntities<TChild>
@@ -230,6 +231,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 return;
             }
+            string selectedValue = dropDownList.SelectedValue;
             dropDownList.Items.Clear();
             string[] textNames = textFieldNames.Split(',');
             foreach (TChild item in em.Select(null, null, filterExpressions))
@@ -244,6 +246,10 @@ namespace FenviTec.Publisher.UI.Web.Windows
             if (firstText != null)
             {
                 dropDownList.Items.Insert(0, new ListItem(firstText, firstValue ?? string.Empty));
+            }
+            if (dropDownList.Items.FindByValue(selectedValue) != null)
+            {
+                dropDownList.SelectedValue = selectedValue;
             }
         }
 

@@ -1,0 +1,26 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeFile="UcDvSupplier.ascx.cs" Inherits="UcDvSupplier" %>
+<fieldset id="FieldSet" runat="server">
+    <legend id="FormTitleLegend" runat="server"></legend>
+    <asp:Label ID="ErrorContentLabel" runat="server" CssClass="error" />
+    <asp:DetailsView ID="DvControl" runat="server" DataSourceID="DcDataSource" DataKeyNames="ID" AutoGenerateRows="false" CssClass="details">
+        <Fields>
+            <asp:BoundField DataField="ID" HeaderText="ID" ReadOnly="true" InsertVisible="false" />
+            <asp:TemplateField HeaderText="Name">
+                <ItemTemplate><%# Server.HtmlEncode(Eval("SupplierName", "{0}")) %></ItemTemplate>
+                <EditItemTemplate><asp:TextBox ID="SupplierNameField" runat="server" Text='<%# Bind("SupplierName") %>' />
+                    <asp:RequiredFieldValidator runat="server" ControlToValidate="SupplierNameField" ErrorMessage="Enter the name." CssClass="validator" /></EditItemTemplate>
+                <InsertItemTemplate><asp:TextBox ID="SupplierNameField" runat="server" Text='<%# Bind("SupplierName") %>' />
+                    <asp:RequiredFieldValidator runat="server" ControlToValidate="SupplierNameField" ErrorMessage="Enter the name." CssClass="validator" /></InsertItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField>
+                <ItemTemplate><!--#include file="DvReadButtons.inc" --></ItemTemplate>
+                <EditItemTemplate><!--#include file="DvEditButtons.inc" --></EditItemTemplate>
+                <InsertItemTemplate><!--#include file="DvInsertButtons.inc" --></InsertItemTemplate>
+            </asp:TemplateField>
+        </Fields>
+    </asp:DetailsView>
+    <asp:ObjectDataSource ID="DcDataSource" runat="server" TypeName="FenviTec.Publisher.Data.Managers.EmSuppliers"
+        DataObjectTypeName="FenviTec.Publisher.Data.Entities.SuppliersSupplier" SelectMethod="Select" UpdateMethod="Update" InsertMethod="Insert">
+        <SelectParameters><asp:Parameter Name="ID" Type="Int32" /></SelectParameters>
+    </asp:ObjectDataSource>
+</fieldset>

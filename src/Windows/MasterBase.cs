@@ -82,6 +82,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         #region Private Instance Fields
 
         readonly string _websitePath;
+        SiteMapNodeItem _lastPathItem;
         readonly string _organisationName;
 
         #endregion Private Instance Fields
@@ -155,12 +156,18 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 // ChildNodes[0], so the root needs at least one child.
                 if (MainSiteMapPath.Provider.CurrentNode == MainSiteMapPath.Provider.RootNode.ChildNodes[0] || MainSiteMapPath.Provider.CurrentNode.IsDescendantOf(MainSiteMapPath.Provider.RootNode.ChildNodes[0]))
                 {
-                    // Hides the first item and, when the second is a separator, that separator
-                    // too, so the path starts at the section node.
-                    if ((e.Item.ItemIndex == 0) | ((e.Item.ItemIndex == 1) && (e.Item.ItemType == SiteMapNodeItemType.PathSeparator)))
+                    // Hides the root and the separator beside it, so the path starts at the section
+                    // node. Mono creates and numbers the items from the current page up, so the
+                    // root is not item 0 there and its separator comes just before it.
+                    if ((e.Item.ItemType == SiteMapNodeItemType.Root) | ((e.Item.ItemType == SiteMapNodeItemType.PathSeparator) && (_lastPathItem != null) && (_lastPathItem.ItemType == SiteMapNodeItemType.Root)))
                     {
                         e.Item.Visible = false;
                     }
+                    if ((e.Item.ItemType == SiteMapNodeItemType.Root) && (_lastPathItem != null) && (_lastPathItem.ItemType == SiteMapNodeItemType.PathSeparator))
+                    {
+                        _lastPathItem.Visible = false;
+                    }
+                    _lastPathItem = e.Item;
                 }
             }
         }

@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace FenviTec.Publisher.UI.Web.Tests
+{
+    /// <summary>
+    /// J12 people, J21 transactions, J22 vend points, J23 verify-user responses, J24 log entries.
+    /// </summary>
+    public class AdminTests
+    {
+        private readonly SiteClient _site = Helpers.SignIn("admin", "changeme");
+        private readonly string _name = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static string Cells(string html) => string.Join("|", Regex.Matches(html, "<td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
+
+        [Fact]
+        public void PeopleSearchDetailAndAddress()
+        {
+            string username = Helpers.AddPerson("secret1");
+            long id = (long)Helpers.Sql("SELECT ID FROM People WHERE Username = @0", username);
+            _site.Get("Admin/People.aspx");
+            _site.Submit("SearchShowButton");
+            _site.Submit("SearchSubmitButton", ("SurnameField", username), ("TitleField", "Ms"), ("ActiveField", "True"));
+            Assert.Equal("Ms|Pat|" + username + "|" + username + "@localhost|" + username + "|True|03/02/2026|&nbsp;", Cells(_site.Html));
+            _site.Submit("SearchSubmitButton", ("SurnameField", username), ("TitleField", "Mr"));
+            Assert.DoesNotContain(username, Cells(_site.Html));
+
+            _site.Get("Admin/PersonDetail.aspx?ID=" + id);
+            _site.Submit("EditButton");
+            Assert.Contains("<option selected=\"selected\" value=\"Ms\">Ms</option>", _site.Html);
+            _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", "1901-01-01"));
+            Assert.Contains("Please enter a value between " + (DateTime.Now.Year - 100) + " and " + DateTime.Now.Year, _site.Html);
+            _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", "1985-07-08"), ("TitleField", "Dr"));
+            Assert.Contains("<td>Date of birth</td><td>08/07/1985</td>", _site.Html);
+            Assert.Contains("<td>Title</td><td>Dr</td>", _site.Html);
+
+            _site.Submit("AddressButton");
+            Assert.StartsWith("/Admin/PersonAddressDetail.aspx", _site.Url.AbsolutePath);
+            _site.Submit("EditButton");
+            _site.Submit("UpdateButton", ("Address1Field", "2 Mill Lane"), ("CityField", "York"));
+            Assert.Equal("2 Mill Lane|York|Dr", Helpers.Sql("SELECT Address1 || '|' || City || '|' || Title FROM People WHERE ID = @0", id));
+            Assert.Equal("/Default.aspx", Helpers.SignIn(username, "secret1").Url.AbsolutePath);
+        }
+
+        [Fact]
+        public void TransactionHeaderWithItsLinesAndTotals()
+        {
+            string username = Helpers.AddPerson("secret1");
+            long person = (long)Helpers.Sql("SELECT ID FROM People WHERE Username = @0", username);
+            _site.Get("Admin/TransactionHeaderDetail.aspx?ID=0");
+            _site.Submit("InsertButton", ("InvoiceNoField", _name), ("TransactionDateTimeField", "10/12/2026"), ("OrgIDField", "1"), ("PersonIDField", person.ToString()), ("SurnameField", _name));
+            string header = Regex.Match(_site.Url.Query, "ID=(\\d+)").Groups[1].Value;
+            Assert.Contains(">Publisher Ltd</span>", _site.Html);
+            foreach (var (units, amount) in new[] { ("2", "3.5"), ("1.5", "10.25") })
+            {
+                _site.Get("Admin/TransactionDetail.aspx?ID=0");
+                _site.Submit("InsertButton", ("InvoiceNoField", _name), ("UnitsField", units), ("AmountField", amount));
+            }
+
+            _site.Get("Admin/TransactionHeaderDetail.aspx?ID=" + header);
+            Assert.Contains("TotalUnitsLabel\">3.5000</span>", _site.Html);
+            Assert.Contains("TotalAmountLabel\">13.7500</span>", _site.Html);
+            _site.PostBack("ctl03$LinkButton", "");
+            Assert.Contains("FilterExpressions=InvoiceNo%3d" + _name, _site.Url.Query);
+            Assert.Contains("<td>Amount</td><td>10.25</td>", _site.Html);
+
+            _site.Get("Admin/TransactionHeaders.aspx");
+            _site.Submit("SearchShowButton");
+            _site.Submit("SearchSubmitButton", ("SurnameField", _name), ("DateFromField", "09/12/2026"), ("DateToField", "10/12/2026"));
+            Assert.StartsWith(_name + "|10/12/2026", Cells(_site.Html));
+
+            SiteClient own = Helpers.SignIn(username, "secret1");
+            own.Get("Account/Transactions.aspx");
+            Assert.StartsWith(_name + "|", Cells(own.Html));
+            Assert.Equal(1, Regex.Matches(own.Html, "SelectButton\"").Count);
+        }
+
+        [Fact]
+        public void VendPointsSortBothWays()
+        {
+            Helpers.Sql("INSERT INTO VendPoints (Name, LocationID) VALUES (@0, 1), (@1, 2)", _name + "a", _name + "b");
+            _site.Get("Admin/VendPoints.aspx");
+            _site.PostBack("GvControl", "Sort$Name");
+            Assert.True(_site.Html.IndexOf(_name + "a") < _site.Html.IndexOf(_name + "b"));
+            _site.PostBack("GvControl", "Sort$Name");
+            Assert.True(_site.Html.IndexOf(_name + "b") < _site.Html.IndexOf(_name + "a"));
+        }
+
+        [Fact]
+        public void VerifyUserResponsesAreListed()
+        {
+            Helpers.Sql("INSERT INTO VerifyUserResponses (PersonID, Response, ResponseDateTime) VALUES (1, @0, '2026-12-01 10:00:00')", _name);
+            _site.Get("Admin/VerifyUserResponses.aspx");
+            _site.PostBack("GvControl", "Sort$Response");
+            _site.PostBack("GvControl", "Sort$Response");
+            Assert.Contains("<td>1</td><td>" + _name + "</td><td>01/12/2026 00:00:00</td>", _site.Html);
+        }
+
+        [Fact]
+        public void LogEntriesArePaged()
+        {
+            foreach (int i in Enumerable.Range(10, 11))
+            {
+                Helpers.Sql("INSERT INTO LogEntries (LogDateTime, Level, Message) VALUES ('2026-12-01 10:00:00', 'Info', @0)", _name + i);
+            }
+            _site.Get("Admin/LogEntries.aspx");
+            _site.PostBack("GvControl", "Sort$Message");
+            _site.PostBack("GvControl", "Sort$Message");
+            Assert.Contains(_name + "20", _site.Html);
+            Assert.DoesNotContain(_name + "10", _site.Html);
+            Assert.Matches("<th scope=\"col\">Page 1/\\d+</th>", _site.Html);
+            _site.PostBack("GvControl", "Page$2");
+            Assert.Contains(_name + "10", _site.Html);
+        }
+    }
+}

@@ -336,12 +336,13 @@ namespace FenviTec.Publisher.UI.Web.Windows
         }
 
         /// <summary>
-        /// Date boxes (CSS class "calendar") are made read-only in the browser, so their dates
-        /// come from the calendar; the posted value is still read.
+        /// The date boxes (CSS class "calendar") of the form that holds the control, its naming
+        /// container, are made read-only in the browser, so their dates come from the calendar;
+        /// the posted value is still read.
         /// </summary>
         public void SetCalendarExtenderFieldsReadOnly(Control control)
         {
-            foreach (TextBox textBox in GetControls<TextBox>(control).Where(t => t.CssClass.Split(' ').Contains(CalendarCssClass)))
+            foreach (TextBox textBox in GetControls<TextBox>(control == null ? null : control.NamingContainer ?? control).Where(t => t.CssClass.Split(' ').Contains(CalendarCssClass)))
             {
                 textBox.Attributes["readonly"] = "readonly";
             }

@@ -83,9 +83,10 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Helpers.Sql("INSERT INTO VendPoints (Name, LocationID) VALUES (@0, 1), (@1, 2)", _name + "a", _name + "b");
             _site.Get("Admin/VendPoints.aspx");
             _site.PostBack("GvControl", "Sort$Name");
-            Assert.True(_site.Html.IndexOf(_name + "a") < _site.Html.IndexOf(_name + "b"));
+            string first = Regex.Match(_site.Html, "<tr>\\s*<td>([^<]*)</td>").Groups[1].Value;
             _site.PostBack("GvControl", "Sort$Name");
-            Assert.True(_site.Html.IndexOf(_name + "b") < _site.Html.IndexOf(_name + "a"));
+            string last = Regex.Match(_site.Html, "<tr>\\s*<td>([^<]*)</td>").Groups[1].Value;
+            Assert.True(string.CompareOrdinal(first, last) < 0);
         }
 
         [Fact]
@@ -107,12 +108,23 @@ namespace FenviTec.Publisher.UI.Web.Tests
             }
             _site.Get("Admin/LogEntries.aspx");
             _site.PostBack("GvControl", "Sort$Message");
-            _site.PostBack("GvControl", "Sort$Message");
-            Assert.Contains(_name + "20", _site.Html);
-            Assert.DoesNotContain(_name + "10", _site.Html);
-            Assert.Matches("<th scope=\"col\">Page 1/\\d+</th>", _site.Html);
-            _site.PostBack("GvControl", "Page$2");
-            Assert.Contains(_name + "10", _site.Html);
+            int pages = int.Parse(Regex.Match(_site.Html, "<th scope=\"col\">Page 1/(\\d+)</th>").Groups[1].Value);
+            var pagesShowing = new int[21];
+            for (int page = 1; page <= pages; page++)
+            {
+                if (page > 1)
+                {
+                    _site.PostBack("GvControl", "Page$" + page);
+                }
+                Assert.Equal(Math.Min(10, (int)(long)Helpers.Sql("SELECT COUNT(*) FROM LogEntries") - (page - 1) * 10), Regex.Matches(_site.Html, "<td>Info</td>").Count);
+                foreach (int i in Enumerable.Range(10, 11).Where(i => _site.Html.Contains(_name + i + "<")))
+                {
+                    pagesShowing[i] = page;
+                }
+            }
+            // Sorted by message, the eleven entries stand together over two pages of ten.
+            Assert.Equal(2, pagesShowing.Skip(10).Distinct().Count());
+            Assert.DoesNotContain(0, pagesShowing.Skip(10));
         }
     }
 }

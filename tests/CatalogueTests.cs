@@ -123,9 +123,10 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
             _site.Get("Admin/ProductCats.aspx");
             _site.PostBack("GvControl", "Sort$Name");
-            Assert.True(_site.Html.IndexOf(_name + "1") < _site.Html.IndexOf(_name + "2"));
+            string first = Regex.Match(_site.Html, "SelectButton[^<]*</a></td><td>([^<]*)</td>").Groups[1].Value;
             _site.PostBack("GvControl", "Sort$Name");
-            Assert.True(_site.Html.IndexOf(_name + "2") < _site.Html.IndexOf(_name + "1"));
+            string last = Regex.Match(_site.Html, "SelectButton[^<]*</a></td><td>([^<]*)</td>").Groups[1].Value;
+            Assert.True(string.CompareOrdinal(first, last) < 0);
 
             _site.Get("Admin/ManufacturerDetail.aspx?ID=0");
             _site.Submit("InsertButton", ("ManufacturerNameField", ""));

@@ -133,7 +133,8 @@ namespace FenviTec.Publisher.UI.Web.Controllers
                 return false;
             }
             Uri absoluteUri;
-            if (Uri.TryCreate(normalized, UriKind.Absolute, out absoluteUri))
+            // A path from the site's root is local: Mono would read it as an absolute file URI.
+            if (!normalized.StartsWith("/") && Uri.TryCreate(normalized, UriKind.Absolute, out absoluteUri))
             {
                 return (absoluteUri.Scheme == Uri.UriSchemeHttp || absoluteUri.Scheme == Uri.UriSchemeHttps)
                        && string.Equals(absoluteUri.Host, HttpContext.Current.Request.Url.Host, StringComparison.OrdinalIgnoreCase);

@@ -95,6 +95,14 @@ namespace FenviTec.Publisher.Data.Managers
         }
 
         /// <summary>
+        /// The first row whose field holds the value, or null.
+        /// </summary>
+        protected TChild SelectChildBy(string field, string value)
+        {
+            return Select(null, null, field + "='" + value.Replace("'", "''") + "'").FirstOrDefault();
+        }
+
+        /// <summary>
         /// Returns the new row's ID, or 0 when it could not be stored.
         /// </summary>
         public int Insert(TChild item)

@@ -41,7 +41,7 @@ namespace FenviTec.Publisher.Data.Managers
 
         public PeoplePerson SelectPersonBySessionGuid(string sessionGuid)
         {
-            return string.IsNullOrEmpty(sessionGuid) ? null : SelectBy("SessionGUID", sessionGuid);
+            return string.IsNullOrEmpty(sessionGuid) ? null : SelectChildBy("SessionGUID", sessionGuid);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace FenviTec.Publisher.Data.Managers
         {
             if (!string.IsNullOrEmpty(name))
             {
-                Person = SelectBy("Username", name) ?? SelectBy("Email", name) ?? SelectBy("MobileNo", name);
+                Person = SelectChildBy("Username", name) ?? SelectChildBy("Email", name) ?? SelectChildBy("MobileNo", name);
             }
             if (Person == null)
             {
@@ -114,11 +114,6 @@ namespace FenviTec.Publisher.Data.Managers
         {
             Person.NoTimesLoggedIn++;
             Update(Person);
-        }
-
-        private PeoplePerson SelectBy(string field, string value)
-        {
-            return Select(null, null, field + "='" + value.Replace("'", "''") + "'").FirstOrDefault();
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Configuration;
-using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Web;
@@ -105,7 +104,7 @@ namespace FenviTec.Publisher.Data.Managers
     {
         public UserMessagesUserMessage SelectChildByKey(string key)
         {
-            return Select(null, null, "MessageKey='" + key.Replace("'", "''") + "'").FirstOrDefault();
+            return SelectChildBy("MessageKey", key);
         }
 
         public string SelectPersonalisedMessageByKey(string key, PeoplePerson person)

@@ -109,29 +109,45 @@ namespace FenviTec.Publisher.UI.Web.Tests
         }
 
         [Fact]
-        public void SearchSortAndRequiredFields()
+        public void SearchedGridStepsWithinTheSearchAndRequiredFields()
         {
             int tools = Add("ProductCat", ("NameField", _name + "1"));
-            Add("ProductCat", ("NameField", _name + "2"));
             Add("Product", ("ProductNameField", _name + "x"), ("ProductCatIDField", tools.ToString()));
             Add("Product", ("ProductNameField", _name + "y"));
+            Add("Product", ("ProductNameField", _name + "z"), ("ProductCatIDField", tools.ToString()));
             _site.Get("Admin/Products.aspx");
             _site.Submit("SearchShowButton");
             _site.Submit("SearchSubmitButton", ("ProductCatField", tools.ToString()));
             Assert.Contains(_name + "x", _site.Html);
             Assert.DoesNotContain(_name + "y", _site.Html);
 
-            _site.Get("Admin/ProductCats.aspx");
-            _site.PostBack("GvControl", "Sort$Name");
-            string first = Regex.Match(_site.Html, "SelectButton[^<]*</a></td><td>([^<]*)</td>").Groups[1].Value;
-            _site.PostBack("GvControl", "Sort$Name");
-            string last = Regex.Match(_site.Html, "SelectButton[^<]*</a></td><td>([^<]*)</td>").Groups[1].Value;
-            Assert.True(string.CompareOrdinal(first, last) < 0);
+            _site.PostBack(Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>[^<]*</td><td>" + _name + "x").Groups[1].Value + "$SelectButton", "");
+            _site.Submit("NextButton");
+            Assert.Contains("<td>" + _name + "z</td>", _site.Html);
 
             _site.Get("Admin/ManufacturerDetail.aspx?ID=0");
             _site.Submit("InsertButton", ("ManufacturerNameField", ""));
             Assert.Contains("Enter the name.", _site.Html);
             Assert.Contains("InsertButton", _site.Html);
+        }
+
+        [Fact]
+        public void PriceHistoryDetailStepsInTheGridsSortOrder()
+        {
+            int second = Add("Product", ("ProductNameField", _name + "b"));
+            int first = Add("Product", ("ProductNameField", _name + "a"));
+            Add("PriceHistory", ("ProductIDField", second.ToString()), ("NameField", _name + " of b"));
+            Add("PriceHistory", ("ProductIDField", first.ToString()), ("NameField", _name + " of a"));
+            _site.Get("Admin/PriceHistories.aspx");
+            _site.PostBack("GvControl", "Sort$ProductName");
+            for (int page = 2; !_site.Html.Contains(_name + " of a"); page++)
+            {
+                _site.PostBack("GvControl", "Page$" + page);
+            }
+
+            _site.PostBack(Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>" + _name + "a").Groups[1].Value + "$SelectButton", "");
+            _site.Submit("NextButton");
+            Assert.Contains("<td>" + _name + " of b</td>", _site.Html);
         }
 
         [Fact]

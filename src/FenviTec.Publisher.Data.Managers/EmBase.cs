@@ -30,6 +30,8 @@ namespace FenviTec.Publisher.Data.Managers
         private static readonly Regex ConditionPattern = new Regex(@"^\s*(\w+)\s*(<>|<=|>=|=|<|>|(?<=\s)LIKE(?=\s))\s*(.*?)\s*$", RegexOptions.IgnoreCase);
 
         private readonly string _tableName = typeof(TParent).Name;
+        private string _selectFrom = typeof(TParent).Name;
+        private Type _selectRowType = typeof(TChild);
 
         public EmBase()
         {
@@ -58,6 +60,16 @@ namespace FenviTec.Publisher.Data.Managers
         /// </summary>
         public string DefaultFilterExpressions { get; set; }
 
+        /// <summary>
+        /// Select reads the rows through this view, whose rows are rowType, so that the view's
+        /// fields sort and filter them too; inserts and updates still go to the table.
+        /// </summary>
+        protected void SelectThrough(string viewName, Type rowType)
+        {
+            _selectFrom = viewName;
+            _selectRowType = rowType;
+        }
+
         private static string ConnectionString
         {
             get { return ConfigurationManager.ConnectionStrings[ConnectionStringName].ConnectionString; }
@@ -65,16 +77,16 @@ namespace FenviTec.Publisher.Data.Managers
 
         /// <summary>
         /// The rows that pass the filter, in the sort's order (by ID without one); an empty array
-        /// when the filter or sort names a field that TChild lacks or holds a bad value.
+        /// when the filter or sort names a field that the rows lack or holds a bad value.
         /// </summary>
         public TChild[] Select(string SortExpression, string SortDirection, string FilterExpressions)
         {
             using (var command = new SqliteCommand())
             {
-                var sql = new StringBuilder("SELECT * FROM \"" + _tableName + "\"");
+                var sql = new StringBuilder("SELECT * FROM \"" + _selectFrom + "\"");
                 string filter = string.IsNullOrWhiteSpace(FilterExpressions) ? DefaultFilterExpressions : FilterExpressions;
                 string sortField = string.IsNullOrEmpty(SortExpression) ? IdFieldName : SortExpression;
-                if (!AddConditions(filter, command, sql) || GetColumn(sortField, sortField) == null)
+                if (!AddConditions(filter, command, sql) || GetColumn(_selectRowType, sortField, sortField) == null)
                 {
                     return new TChild[0];
                 }
@@ -142,7 +154,7 @@ namespace FenviTec.Publisher.Data.Managers
 
         public List<TChild> Sort(IEnumerable<TChild> items, string sortExpression, string sortDirection)
         {
-            PropertyInfo column = GetColumn(sortExpression, sortExpression);
+            PropertyInfo column = GetColumn(typeof(TChild), sortExpression, sortExpression);
             if (column == null)
             {
                 return items.ToList();
@@ -173,9 +185,9 @@ namespace FenviTec.Publisher.Data.Managers
             return item.ID;
         }
 
-        private PropertyInfo GetColumn(string name, string condition)
+        private PropertyInfo GetColumn(Type rowType, string name, string condition)
         {
-            PropertyInfo column = typeof(TChild).GetProperty(name ?? string.Empty);
+            PropertyInfo column = rowType.GetProperty(name ?? string.Empty);
             if (column == null)
             {
                 Message = string.Format("\"{0}\" names no field of {1}.", condition, _tableName);
@@ -185,7 +197,7 @@ namespace FenviTec.Publisher.Data.Managers
 
         /// <summary>
         /// Adds a WHERE clause with one parameter per condition, each value converted to its
-        /// field's type. Returns false, with Message set, for a field TChild lacks or a bad value.
+        /// field's type. Returns false, with Message set, for a field that the rows lack or a bad value.
         /// </summary>
         private bool AddConditions(string filter, SqliteCommand command, StringBuilder sql)
         {
@@ -197,7 +209,7 @@ namespace FenviTec.Publisher.Data.Managers
             foreach (string condition in AndPattern.Split(filter.Trim()))
             {
                 Match match = ConditionPattern.Match(condition);
-                PropertyInfo column = GetColumn(match.Success ? match.Groups[1].Value : null, condition);
+                PropertyInfo column = GetColumn(_selectRowType, match.Success ? match.Groups[1].Value : null, condition);
                 if (column == null)
                 {
                     return false;

@@ -37,7 +37,17 @@ namespace FenviTec.Publisher.Data.Managers
         }
     }
 
-    public class EmPriceHistories : EmBase<PriceHistories, PriceHistoriesPriceHistory> { }
+    public class EmPriceHistories : EmBase<PriceHistories, PriceHistoriesPriceHistory>
+    {
+        /// <summary>
+        /// The price histories grid sorts and filters by the view's fields, e.g. ProductName
+        /// and Code, and the detail steps through the rows in that order.
+        /// </summary>
+        public EmPriceHistories()
+        {
+            SelectThrough(typeof(PriceHistoriesPriceCode).Name, typeof(PriceHistoriesPriceHistoryPriceCode));
+        }
+    }
 
     public class EmPriceHistoriesPriceCodes : EmBase<PriceHistoriesPriceCode, PriceHistoriesPriceHistoryPriceCode>
     {

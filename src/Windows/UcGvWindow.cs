@@ -120,6 +120,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
 			}
 
 			base.OnLoad(sender, e);
+
+			// The data source's view state, loaded after the control state, put back the previous request's filter.
+			DcDataSource.SelectParameters[FilterExpressionsKey].DefaultValue = FilterExpressions;
 		}
 
 		/// <summary>

@@ -32,8 +32,12 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Assert.Contains("<option selected=\"selected\" value=\"Ms\">Ms</option>", _site.Html);
             _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", "1901-01-01"));
             Assert.Contains("Please enter a value between " + (DateTime.Now.Year - 100) + " and " + DateTime.Now.Year, _site.Html);
-            _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", "1985-07-08"), ("TitleField", "Dr"));
-            Assert.Contains("<td>Date of birth</td><td>08/07/1985</td>", _site.Html);
+            _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", "1985-13-45"));
+            Assert.Equal(200, (int)_site.Response.StatusCode);
+            Assert.Contains("Please enter a value between", _site.Html);
+            Assert.Contains("UpdateButton", _site.Html);
+            _site.Submit("UpdateButton", ("DateOfBirthDateTimeField", DateTime.Now.Year + "-01-02"), ("TitleField", "Dr"));
+            Assert.Contains("<td>Date of birth</td><td>02/01/" + DateTime.Now.Year + "</td>", _site.Html);
             Assert.Contains("<td>Title</td><td>Dr</td>", _site.Html);
 
             _site.Submit("AddressButton");
@@ -62,6 +66,9 @@ namespace FenviTec.Publisher.UI.Web.Tests
             _site.Get("Admin/TransactionHeaderDetail.aspx?ID=" + header);
             Assert.Contains("TotalUnitsLabel\">3.5000</span>", _site.Html);
             Assert.Contains("TotalAmountLabel\">13.7500</span>", _site.Html);
+            _site.Submit("EditButton");
+            _site.Submit("UpdateButton");
+            Assert.Contains("TotalAmountLabel\">13.7500</span>", _site.Html);
             _site.PostBack("ctl03$LinkButton", "");
             Assert.Contains("FilterExpressions=InvoiceNo%3d" + _name, _site.Url.Query);
             Assert.Contains("<td>Amount</td><td>10.25</td>", _site.Html);
@@ -73,8 +80,20 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
             SiteClient own = Helpers.SignIn(username, "secret1");
             own.Get("Account/Transactions.aspx");
-            Assert.StartsWith(_name + "|", Cells(own.Html));
-            Assert.Equal(1, Regex.Matches(own.Html, "SelectButton\"").Count);
+            Assert.Contains("|" + _name + "|10/12/2026|", Cells(own.Html));
+            Assert.DoesNotContain("SelectButton", own.Html);
+        }
+
+        [Fact]
+        public void TransactionHeaderNextStepsThroughTheHeaders()
+        {
+            Helpers.Sql("INSERT INTO TransactionHeaders (InvoiceNo) VALUES (@0), (@1), (@2)", _name + "a", _name + "b", _name + "c");
+            long first = (long)Helpers.Sql("SELECT ID FROM TransactionHeaders WHERE InvoiceNo = @0", _name + "a");
+            _site.Get("Admin/TransactionHeaderDetail.aspx?FilterExpressions=" + Uri.EscapeDataString("InvoiceNo LIKE '" + _name + "%'") + "&ID=" + first);
+            _site.Submit("NextButton");
+            Assert.Contains("<td>" + _name + "b</td>", _site.Html);
+            _site.Submit("NextButton");
+            Assert.Contains("<td>" + _name + "c</td>", _site.Html);
         }
 
         [Fact]

@@ -45,8 +45,8 @@
             </asp:TemplateField>
             <asp:TemplateField HeaderText="Date of birth">
                 <ItemTemplate><%# Server.HtmlEncode(Eval("DateOfBirthDateTime", "{0:dd/MM/yyyy}")) %></ItemTemplate>
-                <EditItemTemplate><asp:TextBox ID="DateOfBirthDateTimeField" runat="server" Text='<%# Bind("DateOfBirthDateTime", "{0:yyyy-MM-dd}") %>' />
-                    <asp:RangeValidator ID="YearRanVal" runat="server" ControlToValidate="DateOfBirthDateTimeField" Type="String" CssClass="validator" /></EditItemTemplate>
+                <EditItemTemplate><fc:DateTextBox ID="DateOfBirthDateTimeField" runat="server" Text='<%# Bind("DateOfBirthDateTime", "{0:yyyy-MM-dd}") %>' />
+                    <asp:RangeValidator ID="YearRanVal" runat="server" ControlToValidate="DateOfBirthDateTimeField" Type="Integer" EnableClientScript="false" CssClass="validator" /></EditItemTemplate>
             </asp:TemplateField>
             <asp:CheckBoxField DataField="Active" HeaderText="Active" />
             <asp:CheckBoxField DataField="ReceiveEmail" HeaderText="Receives e-mail" />

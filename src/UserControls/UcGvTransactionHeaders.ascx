@@ -17,8 +17,8 @@
     <asp:GridView ID="GvControl" runat="server" DataSourceID="DcDataSource" DataKeyNames="ID" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" CssClass="grid">
         <Columns>
             <asp:TemplateField>
-                <HeaderTemplate><asp:LinkButton ID="NewButton" runat="server" CommandName="New" Text="New" /></HeaderTemplate>
-                <ItemTemplate><asp:LinkButton ID="SelectButton" runat="server" CommandName="Select" Text="Select" /></ItemTemplate>
+                <HeaderTemplate><asp:LinkButton ID="NewButton" runat="server" CommandName="New" Text="New" Visible='<%# SelectUrl != null %>' /></HeaderTemplate>
+                <ItemTemplate><asp:LinkButton ID="SelectButton" runat="server" CommandName="Select" Text="Select" Visible='<%# SelectUrl != null %>' /></ItemTemplate>
             </asp:TemplateField>
             <asp:BoundField DataField="InvoiceNo" HeaderText="Invoice" SortExpression="InvoiceNo" />
             <asp:BoundField DataField="TransactionDateTime" HeaderText="Date" SortExpression="TransactionDateTime" DataFormatString="{0:dd/MM/yyyy}" />
@@ -27,7 +27,7 @@
             <asp:BoundField DataField="Surname" HeaderText="Surname" SortExpression="Surname" />
             <asp:TemplateField />
         </Columns>
-        <EmptyDataTemplate>No records. <asp:LinkButton ID="NewButton" runat="server" CommandName="New" Text="New" /></EmptyDataTemplate>
+        <EmptyDataTemplate>No records. <asp:LinkButton ID="NewButton" runat="server" CommandName="New" Text="New" Visible='<%# SelectUrl != null %>' /></EmptyDataTemplate>
     </asp:GridView>
     <asp:ObjectDataSource ID="DcDataSource" runat="server" TypeName="FenviTec.Publisher.Data.Managers.EmTransactionHeaders" SelectMethod="Select">
         <SelectParameters><asp:Parameter Name="SortExpression" /><asp:Parameter Name="SortDirection" /><asp:Parameter Name="FilterExpressions" /></SelectParameters>

@@ -33,6 +33,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// </summary>
         private decimal _totalPrice;
         private decimal _totalUnits;
+        private string _linesFilterExpressions;
 
         public UcDvTransactionHeaderDetailWindowBase()
         {
@@ -194,7 +195,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
             // the grid asks for.
             parameters[SortExpressionKey] = GvType.OrdinalFieldName;
             parameters[SortDirectionKey] = GvType.OrdinalSortDirection;
-            parameters[FilterExpressionsKey] = FilterExpressions;
+            parameters[FilterExpressionsKey] = _linesFilterExpressions;
         }
 
         protected void GridViewRowDataBound(object sender, GridViewRowEventArgs e)
@@ -254,7 +255,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 arr.AppendFormat("{0}={1}", GvType.KeyFieldName, header.InvoiceNo);
             }
 
-            FilterExpressions = arr.ToString();
+            _linesFilterExpressions = arr.ToString();
         }
         #endregion
     }

@@ -338,11 +338,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// <summary>
         /// The date boxes (CSS class "calendar") of the form that holds the control, its naming
         /// container, are made read-only in the browser, so their dates come from the calendar;
-        /// the posted value is still read.
+        /// the posted value is still read. The form's other data controls are not walked into:
+        /// one that has not loaded its state yet would be built empty.
         /// </summary>
         public void SetCalendarExtenderFieldsReadOnly(Control control)
         {
-            foreach (TextBox textBox in GetControls<TextBox>(control == null ? null : control.NamingContainer ?? control).Where(t => t.CssClass.Split(' ').Contains(CalendarCssClass)))
+            foreach (TextBox textBox in GetControls<TextBox>(control == null ? null : control.NamingContainer ?? control, c => c == control || !(c is BaseDataBoundControl)).Where(t => t.CssClass.Split(' ').Contains(CalendarCssClass)))
             {
                 textBox.Attributes["readonly"] = "readonly";
             }
@@ -397,11 +398,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
         }
 
         /// <summary>
-        /// The control and every control inside it that is a T.
+        /// The control and every control inside it that is a T, leaving out the controls that
+        /// enter refuses and those inside them.
         /// </summary>
-        private static IEnumerable<T> GetControls<T>(Control control) where T : Control
+        private static IEnumerable<T> GetControls<T>(Control control, Func<Control, bool> enter = null) where T : Control
         {
-            if (control == null)
+            if (control == null || (enter != null && !enter(control)))
             {
                 yield break;
             }
@@ -411,7 +413,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
             }
             foreach (Control child in control.Controls)
             {
-                foreach (T found in GetControls<T>(child))
+                foreach (T found in GetControls<T>(child, enter))
                 {
                     yield return found;
                 }

@@ -178,7 +178,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
             site.Submit("SubmitButton", ("BankNameField", "Big Bank"), ("SortCodeField", "12-34-56"), ("AccountNoField", "12345678"));
 
-            Assert.Contains("Address1Field", site.Html);
+            Assert.Equal("Address", site.Text("FormTitleLegend"));
             Assert.Equal("Big Bank|12-34-56|12345678|0", Helpers.Sql("SELECT BankName || '|' || BankSortCode || '|' || BankAccountNo || '|' || Active FROM People WHERE Username = @0", username));
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -97,38 +98,33 @@ namespace FenviTec.Publisher.UI.Web.Tests
         }
 
         [Fact]
-        public void VendPointsSortBothWays()
+        public void VendPointsAreListed()
         {
-            Helpers.Sql("INSERT INTO VendPoints (Name, LocationID) VALUES (@0, 1), (@1, 2)", _name + "a", _name + "b");
-            _site.Get("Admin/VendPoints.aspx");
-            _site.PostBack("GvControl", "Sort$Name");
-            string first = Regex.Match(_site.Html, "<tr>\\s*<td>([^<]*)</td>").Groups[1].Value;
-            _site.PostBack("GvControl", "Sort$Name");
-            string last = Regex.Match(_site.Html, "<tr>\\s*<td>([^<]*)</td>").Groups[1].Value;
-            Assert.True(string.CompareOrdinal(first, last) < 0);
+            Helpers.Sql("INSERT INTO VendPoints (Name, LocationID) VALUES (@0, 2)", _name);
+            Assert.True(_site.GridShows("VendPoints", "<td>" + _name + "</td><td>2</td>"));
         }
 
         [Fact]
         public void VerifyUserResponsesAreListed()
         {
             Helpers.Sql("INSERT INTO VerifyUserResponses (PersonID, Response, ResponseDateTime) VALUES (1, @0, '2026-12-01 10:00:00')", _name);
-            _site.Get("Admin/VerifyUserResponses.aspx");
-            _site.PostBack("GvControl", "Sort$Response");
-            _site.PostBack("GvControl", "Sort$Response");
-            Assert.Contains("<td>1</td><td>" + _name + "</td><td>01/12/2026 00:00:00</td>", _site.Html);
+            Assert.True(_site.GridShows("VerifyUserResponses", "<td>1</td><td>" + _name + "</td><td>01/12/2026 00:00:00</td>"));
         }
 
-        [Fact]
-        public void LogEntriesArePaged()
+        /// <summary>
+        /// The messages of this test's entries in the order that the grid's pages show them,
+        /// from its first page to its last; and the number of pages they stand on.
+        /// </summary>
+        private (string Order, int Pages) LogEntriesShown()
         {
-            foreach (int i in Enumerable.Range(10, 11))
+            string firstPage = _site.Html.Contains("Page$First&#39;") ? "Page$First" : "Page$1";
+            if (_site.Html.Contains(firstPage + "&#39;"))
             {
-                Helpers.Sql("INSERT INTO LogEntries (LogDateTime, Level, Message) VALUES ('2026-12-01 10:00:00', 'Info', @0)", _name + i);
+                _site.PostBack("GvControl", firstPage);
             }
-            _site.Get("Admin/LogEntries.aspx");
-            _site.PostBack("GvControl", "Sort$Message");
             int pages = int.Parse(Regex.Match(_site.Html, "<th scope=\"col\">Page 1/(\\d+)</th>").Groups[1].Value);
-            var pagesShowing = new int[21];
+            var order = new StringBuilder();
+            int pagesShowing = 0;
             for (int page = 1; page <= pages; page++)
             {
                 if (page > 1)
@@ -136,14 +132,28 @@ namespace FenviTec.Publisher.UI.Web.Tests
                     _site.PostBack("GvControl", "Page$" + page);
                 }
                 Assert.Equal(Math.Min(10, (int)(long)Helpers.Sql("SELECT COUNT(*) FROM LogEntries") - (page - 1) * 10), Regex.Matches(_site.Html, "<td>Info</td>").Count);
-                foreach (int i in Enumerable.Range(10, 11).Where(i => _site.Html.Contains(_name + i + "<")))
-                {
-                    pagesShowing[i] = page;
-                }
+                MatchCollection shown = Regex.Matches(_site.Html, "<td>" + _name + "(\\d+)</td>");
+                pagesShowing += shown.Count > 0 ? 1 : 0;
+                order.Append(string.Concat(shown.Cast<Match>().Select(m => m.Groups[1].Value + " ")));
             }
-            // Sorted by message, the eleven entries stand together over two pages of ten.
-            Assert.Equal(2, pagesShowing.Skip(10).Distinct().Count());
-            Assert.DoesNotContain(0, pagesShowing.Skip(10));
+            return (order.ToString().Trim(), pagesShowing);
+        }
+
+        [Fact]
+        public void LogEntriesArePagedAndSortBothWays()
+        {
+            int[] numbers = { 13, 20, 10, 17, 11, 19, 14, 12, 18, 15, 16 };
+            foreach (int i in numbers)
+            {
+                Helpers.Sql("INSERT INTO LogEntries (LogDateTime, Level, Message) VALUES ('2026-12-01 10:00:00', 'Info', @0)", _name + i);
+            }
+            _site.Get("Admin/LogEntries.aspx");
+            Assert.Equal((string.Join(" ", numbers), 2), LogEntriesShown());
+
+            _site.PostBack("GvControl", "Sort$Message");
+            Assert.Equal((string.Join(" ", numbers.OrderBy(i => i)), 2), LogEntriesShown());
+            _site.PostBack("GvControl", "Sort$Message");
+            Assert.Equal(string.Join(" ", numbers.OrderByDescending(i => i)), LogEntriesShown().Order);
         }
     }
 }

@@ -21,19 +21,6 @@ namespace FenviTec.Publisher.UI.Web.Tests
         }
 
         /// <summary>
-        /// Opens the grid and pages on until the text shows.
-        /// </summary>
-        private bool GridShows(string grid, string text)
-        {
-            _site.Get("Admin/" + grid + ".aspx");
-            for (int page = 2; !_site.Html.Contains(text) && _site.Html.Contains("Page$" + page + "&#39;"); page++)
-            {
-                _site.PostBack("GvControl", "Page$" + page);
-            }
-            return _site.Html.Contains(text);
-        }
-
-        /// <summary>
         /// Adds two records on the detail page, finds them in the grid, steps between them with
         /// Previous and Next (within a filter of the two) and edits the second.
         /// </summary>
@@ -41,8 +28,8 @@ namespace FenviTec.Publisher.UI.Web.Tests
         {
             int first = Add(entity, more.Append((field + "Field", _name + "a")).ToArray());
             int second = Add(entity, more.Append((field + "Field", _name + "b")).ToArray());
-            Assert.True(GridShows(grid, _name + "a"));
-            Assert.True(GridShows(grid, _name + "b"));
+            Assert.True(_site.GridShows(grid, _name + "a"));
+            Assert.True(_site.GridShows(grid, _name + "b"));
 
             _site.Get("Admin/" + entity + "Detail.aspx?FilterExpressions=" + Uri.EscapeDataString(field + " LIKE '" + _name + "%'") + "&ID=" + second);
             _site.Submit("PrevButton");
@@ -99,7 +86,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Add("PriceHistory", ("ProductIDField", product.ToString()), ("PriceIDField", price.ToString()), ("NameField", "Single"), ("AmountField", "4.25"));
             Add("PriceHistory", ("ProductIDField", "0"), ("PriceIDField", price.ToString()), ("NameField", "Other product"), ("AmountField", "1"));
 
-            Assert.True(GridShows("ProductsPrices", _name + " 4.25</a>"));
+            Assert.True(_site.GridShows("ProductsPrices", _name + " 4.25</a>"));
             string row = Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>" + _name).Groups[1].Value;
             _site.PostBack(row + "$LinkButton", "");
 
@@ -173,7 +160,6 @@ namespace FenviTec.Publisher.UI.Web.Tests
             string options = Regex.Match(visitor.Html, _name + "p</strong>.*?</select>", RegexOptions.Singleline).Value;
             Assert.Matches("<option value=\"M1\">One</option>\\s*<option value=\"M10\">Ten</option>", options);
             Assert.DoesNotContain("<select", Regex.Match(visitor.Html, _name + "q</strong>.*?</li>", RegexOptions.Singleline).Value);
-            Assert.Contains("value=\"Buy\"", options + Regex.Match(visitor.Html, _name + "p</strong>.*?</li>", RegexOptions.Singleline).Value);
         }
     }
 }

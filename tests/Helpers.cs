@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using FenviTec.Common.UI.Security;
 using Mono.Data.Sqlite;
 
 namespace FenviTec.Publisher.UI.Web.Tests
@@ -14,7 +14,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
         private const int WavHeader = 44;
 
         /// <summary>
-        /// Works out the captcha from its sound, as a listener would: espeak-ng speaks the same
+        /// Works out the captcha from its sound, as a listener would: the captcha speaks the same
         /// text the same way, with a pause after each character, so each right character makes
         /// a longer start match the site's WAV.
         /// </summary>
@@ -40,19 +40,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
         private static byte[] Speak(string text)
         {
-            string characters = string.Concat(text.Select(c => "<say-as interpret-as='characters'>" + c + "</say-as><break time='250ms'/>"));
-            var start = new ProcessStartInfo("espeak-ng", "-m -s 120 --stdout \"" + characters + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (Process process = Process.Start(start))
-            using (var sound = new MemoryStream())
-            {
-                process.StandardOutput.BaseStream.CopyTo(sound);
-                process.WaitForExit();
-                return sound.ToArray();
-            }
+            return ((MemoryStream)new Captcha(text).SoundStream).ToArray();
         }
 
         /// <summary>
@@ -96,6 +84,19 @@ namespace FenviTec.Publisher.UI.Web.Tests
             {
                 return string.Concat(sha1.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("X2")));
             }
+        }
+
+        /// <summary>
+        /// Opens the grid and pages on until the text shows.
+        /// </summary>
+        public static bool GridShows(this SiteClient site, string grid, string text)
+        {
+            site.Get("Admin/" + grid + ".aspx");
+            for (int page = 2; !site.Html.Contains(text) && site.Html.Contains("Page$" + page + "&#39;"); page++)
+            {
+                site.PostBack("GvControl", "Page$" + page);
+            }
+            return site.Html.Contains(text);
         }
 
         public static SiteClient SignIn(string username, string password, bool rememberMe = false)

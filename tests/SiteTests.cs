@@ -38,7 +38,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Assert.Contains("<li class='menuHighlighted'><a href='/Account/Login.aspx'>Account</a></li>", _site.Html);
 
             _site.Get("ProductsPrices.aspx");
-            Assert.Contains("<span><a href=\"/Products.aspx\">Products</a></span><span> &gt; </span><span>Buy</span><a id", _site.Html);
+            Assert.Contains("/></a><span><a href=\"/Products.aspx\">Products</a></span><span> &gt; </span><span>Buy</span><a id", _site.Html);
             Assert.Contains("<title>\n\tBuy | publisher.localhost\n</title>", _site.Html.Replace("\r", ""));
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Configuration;
-using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
+using System.Web.Security;
 using FenviTec.Common.UI.Security;
 using FenviTec.Publisher.Data.Entities;
 
@@ -128,12 +126,7 @@ namespace FenviTec.Publisher.Data.Managers
 
         private static string Hash(string seed, string password)
         {
-            // The upper-case hex of the hash, as FormsAuthentication.HashPasswordForStoringInConfigFile gives it.
-            using (HashAlgorithm algorithm = HashAlgorithm.Create(ConfigurationManager.AppSettings["Hash_Algorithm"]))
-            {
-                byte[] hash = algorithm.ComputeHash(Encoding.UTF8.GetBytes(seed + (password ?? string.Empty).ToLower()));
-                return string.Concat(hash.Select(b => b.ToString("X2")));
-            }
+            return FormsAuthentication.HashPasswordForStoringInConfigFile(seed + (password ?? string.Empty).ToLower(), ConfigurationManager.AppSettings["Hash_Algorithm"]);
         }
     }
 }

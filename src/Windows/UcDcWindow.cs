@@ -231,10 +231,14 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
 			foreach (DictionaryEntry pair in new ArrayList(values))
 			{
+				PropertyInfo field = typeof(TChild).GetProperty(pair.Key.ToString());
+				Type fieldType = field == null ? null : field.PropertyType;
+
 				// An empty box gives the field's empty value (null, 0, DateTime.MinValue), which the data source can convert.
-				Type fieldType = typeof(TChild).GetProperty(pair.Key.ToString())?.PropertyType;
 				if (pair.Value != null && pair.Value.ToString().Length == 0)
+				{
 					((IDictionary)values)[pair.Key] = fieldType != null && fieldType.IsValueType ? Activator.CreateInstance(fieldType) : null;
+				}
 				else if (pair.Value != null)
 				{
 					// Test for date fields

@@ -16,9 +16,9 @@ using FenviTec.Publisher.UI.Web.ViewsInterfaces;
 namespace FenviTec.Publisher.UI.Web.Windows
 {
     /// <summary>
-    /// The controller behind every form window. It wires the submit, cancel and clear buttons,
-    /// checks the captcha answer against the session's captcha, shows the label and button text
-    /// of the current FormState and fills the form's dropdowns.
+    /// The controller behind every form window. It wires the submit button, checks the captcha
+    /// answer against the session's captcha, shows the label and button text of the current
+    /// FormState and fills the form's dropdowns.
     /// </summary>
     public class UcFormWindow : IFormViewUc
     {
@@ -94,14 +94,6 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 SubmitButton.Click += SubmitClick;
             }
-            if (CancelButton != null)
-            {
-                CancelButton.Click += CancelClick;
-            }
-            if (ClearButton != null)
-            {
-                ClearButton.Click += ClearClick;
-            }
             if (CaptchaVal != null)
             {
                 CaptchaVal.ServerValidate += CaptchaValServerValidate;
@@ -115,22 +107,6 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
         public virtual void SubmitClick(object sender, EventArgs e)
         {
-            SetFormState();
-        }
-
-        private void CancelClick(object sender, EventArgs e)
-        {
-            string url = GetRedirectUrl(FormCommand.Cancel, null);
-            if (!string.IsNullOrEmpty(url))
-            {
-                HttpContext.Current.Response.Redirect(url);
-            }
-        }
-
-        private void ClearClick(object sender, EventArgs e)
-        {
-            ClearFormControls(FieldSet);
-            CurrentFormState = FormState.Clear;
             SetFormState();
         }
 
@@ -220,7 +196,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// <summary>
         /// Fills the list with the manager's rows that pass the filter, in ID order: the value
         /// field as value and the text fields, joined by ": ", as text. A first item goes on top
-        /// when firstText is set, or DropDownNoValuesText when there are no rows. A selected
+        /// when firstText is set. A selected
         /// value that is still in the list stays selected.
         /// </summary>
         public void PopulateDropDownListFromEntity<TParent, TChild>(IEmBase<TParent, TChild> em, string filterExpressions, string valueFieldName, string textFieldNames, DropDownList dropDownList, string firstText, string firstValue)
@@ -238,10 +214,6 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 string text = string.Join(": ", textNames.Select(name => GetFieldValue(item, name.Trim())));
                 dropDownList.Items.Add(new ListItem(HttpUtility.HtmlDecode(text), GetFieldValue(item, valueFieldName)));
-            }
-            if (dropDownList.Items.Count == 0 && !string.IsNullOrEmpty(DropDownNoValuesText))
-            {
-                firstText = DropDownNoValuesText;
             }
             if (firstText != null)
             {

@@ -1,3 +1,5 @@
+// Stand-in for the calendar extender that the code names (SetCalendarExtenderFieldsReadOnly),
+// which no registry here serves.
 // Date boxes with the CSS class "calendar" are read-only: a click opens the browser's date
 // picker and writes the chosen date as dd/mm/yyyy.
 document.addEventListener('click', function (e) {

@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its random seeds.
 using System.Security.Cryptography;
 using System.Text;
 

@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its request and control helpers.
 using System.Web;
 using System.Web.UI;
 using FenviTec.Common.System.String;

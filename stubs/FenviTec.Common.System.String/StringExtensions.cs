@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its text conversions.
 namespace FenviTec.Common.System.String
 {
     /// <summary>

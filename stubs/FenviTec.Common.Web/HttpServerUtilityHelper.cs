@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its path mapping.
 using System.IO;
 
 namespace FenviTec.Common.Web

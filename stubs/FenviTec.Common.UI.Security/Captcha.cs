@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its captcha image and sound.
 using System;
 using System.Diagnostics;
 using System.Drawing;

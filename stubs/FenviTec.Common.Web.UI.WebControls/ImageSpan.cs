@@ -1,3 +1,4 @@
+// Stand-in for the maker's common library (FenviTec.Common), which cannot be had here: its image span control.
 using System.Web.UI;
 using System.Web.UI.WebControls;
 

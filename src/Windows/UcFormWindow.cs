@@ -196,8 +196,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// <summary>
         /// Fills the list with the manager's rows that pass the filter, in ID order: the value
         /// field as value and the text fields, joined by ": ", as text. A first item goes on top
-        /// when firstText is set. A selected
-        /// value that is still in the list stays selected.
+        /// when firstText is set. A selected value that is still in the list stays selected.
         /// </summary>
         public void PopulateDropDownListFromEntity<TParent, TChild>(IEmBase<TParent, TChild> em, string filterExpressions, string valueFieldName, string textFieldNames, DropDownList dropDownList, string firstText, string firstValue)
             where TParent : IDataEntities<TChild>

@@ -127,10 +127,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Add("PriceHistory", ("ProductIDField", first.ToString()), ("NameField", _name + " of a"));
             _site.Get("Admin/PriceHistories.aspx");
             _site.PostBack("GvControl", "Sort$ProductName");
-            for (int page = 2; !_site.Html.Contains(_name + " of a"); page++)
-            {
-                _site.PostBack("GvControl", "Page$" + page);
-            }
+            Assert.True(_site.PagesOnTo(_name + " of a"));
 
             _site.PostBack(Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>" + _name + "a").Groups[1].Value + "$SelectButton", "");
             _site.Submit("NextButton");

@@ -92,6 +92,14 @@ namespace FenviTec.Publisher.UI.Web.Tests
         public static bool GridShows(this SiteClient site, string grid, string text)
         {
             site.Get("Admin/" + grid + ".aspx");
+            return site.PagesOnTo(text);
+        }
+
+        /// <summary>
+        /// Pages on from the grid's first page until the text shows.
+        /// </summary>
+        public static bool PagesOnTo(this SiteClient site, string text)
+        {
             for (int page = 2; !site.Html.Contains(text) && site.Html.Contains("Page$" + page + "&#39;"); page++)
             {
                 site.PostBack("GvControl", "Page$" + page);

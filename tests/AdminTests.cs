@@ -76,7 +76,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
             _site.Get("Admin/TransactionHeaders.aspx");
             _site.Submit("SearchShowButton");
-            _site.Submit("SearchSubmitButton", ("SurnameField", _name), ("DateFromField", "09/12/2026"), ("DateToField", "10/12/2026"));
+            _site.Submit("SearchSubmitButton", ("SurnameField", _name), ("DateFromField", "10/12/2026"), ("DateToField", "10/12/2026"));
             Assert.StartsWith(_name + "|10/12/2026", Cells(_site.Html));
 
             SiteClient own = Helpers.SignIn(username, "secret1");

@@ -82,15 +82,15 @@ namespace FenviTec.Publisher.UI.Web.Tests
         public void ProductsWithPricesLinkToTheirPriceHistories()
         {
             int product = Add("Product", ("ProductNameField", _name), ("ProductCodeField", _name));
-            int price = Add("Price", ("CodeField", _name));
+            int price = Add("Price", ("CodeField", _name + "&A"));
             Add("PriceHistory", ("ProductIDField", product.ToString()), ("PriceIDField", price.ToString()), ("NameField", "Single"), ("AmountField", "4.25"));
             Add("PriceHistory", ("ProductIDField", "0"), ("PriceIDField", price.ToString()), ("NameField", "Other product"), ("AmountField", "1"));
 
-            Assert.True(_site.GridShows("ProductsPrices", _name + " 4.25</a>"));
+            Assert.True(_site.GridShows("ProductsPrices", _name + "&amp;A 4.25</a>"));
             string row = Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>" + _name).Groups[1].Value;
             _site.PostBack(row + "$LinkButton", "");
 
-            Assert.Contains("FilterExpressions=ProductID=" + product + " and Code=" + _name + "&", Uri.UnescapeDataString(_site.Url.Query.Replace('+', ' ')));
+            Assert.Contains("FilterExpressions=ProductID=" + product + " and Code=" + _name + "&amp;A&", Uri.UnescapeDataString(_site.Url.Query.Replace('+', ' ')));
             Assert.Contains("<td>Single</td>", _site.Html);
             Assert.DoesNotContain("Other product", _site.Html);
         }

@@ -27,7 +27,7 @@
             <asp:BoundField DataField="ProductName" HeaderText="Name" SortExpression="ProductName" />
             <asp:BoundField DataField="ModelNo" HeaderText="Model" SortExpression="ModelNo" />
             <asp:TemplateField HeaderText="First price">
-                <ItemTemplate><asp:LinkButton ID="LinkButton" runat="server" CommandName="Link" CommandArgument='<%# Eval("Code") %>' Visible='<%# Eval("Code") != null %>'
+                <ItemTemplate><asp:LinkButton ID="LinkButton" runat="server" CommandName="Link" CommandArgument='<%# Server.HtmlEncode(Eval("Code", "{0}")) %>' Visible='<%# Eval("Code") != null %>'
                     Text='<%# Server.HtmlEncode(Eval("Code", "{0} ") + Eval("Amount", "{0:0.00}")) %>' /></ItemTemplate>
             </asp:TemplateField>
             <asp:TemplateField />

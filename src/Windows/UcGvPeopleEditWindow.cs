@@ -123,7 +123,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 {
                     stringBuilder.Append(" and ");
                 }
-                stringBuilder.AppendFormat("RegisteredDateTime > {0}", searchFromDateTime);
+                stringBuilder.AppendFormat("RegisteredDateTime >= {0}", searchFromDateTime);
             }
 
             var searchToDateTime = GetSearchDateTimeUtcFromControl(DateRegisteredTo, DateToKey);

@@ -120,7 +120,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 				{
 					sb.Append(" and ");
 				}
-				sb.AppendFormat("TransactionDateTime > {0}", dateFrom);
+				sb.AppendFormat("TransactionDateTime >= {0}", dateFrom);
 			}
 			
 			var dateTo = GetSearchDateTimeUtcFromControl(DateToField, DateToKey);

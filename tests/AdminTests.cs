@@ -21,11 +21,12 @@ namespace FenviTec.Publisher.UI.Web.Tests
         {
             string username = Helpers.AddPerson("secret1");
             long id = (long)Helpers.Sql("SELECT ID FROM People WHERE Username = @0", username);
+            Helpers.Sql("UPDATE People SET Surname = @0 WHERE ID = @1", "O&#39;" + username, id);
             _site.Get("Admin/People.aspx");
             _site.Submit("SearchShowButton");
-            _site.Submit("SearchSubmitButton", ("SurnameField", username), ("TitleField", "Ms"), ("ActiveField", "True"));
-            Assert.Equal("Ms|Pat|" + username + "|" + username + "@localhost|" + username + "|True|03/02/2026|&nbsp;", Cells(_site.Html));
-            _site.Submit("SearchSubmitButton", ("SurnameField", username), ("TitleField", "Mr"));
+            _site.Submit("SearchSubmitButton", ("SurnameField", "O'" + username), ("TitleField", "Ms"), ("ActiveField", "True"));
+            Assert.Equal("Ms|Pat|O&#39;" + username + "|" + username + "@localhost|" + username + "|True|03/02/2026|&nbsp;", Cells(_site.Html));
+            _site.Submit("SearchSubmitButton", ("SurnameField", "O'" + username), ("TitleField", "Mr"));
             Assert.DoesNotContain(username, Cells(_site.Html));
 
             _site.Get("Admin/PersonDetail.aspx?ID=" + id);

@@ -27,7 +27,11 @@ namespace FenviTec.Publisher.UI.Web.Tests
             _site.Submit("SearchSubmitButton", ("SurnameField", "O'" + username), ("TitleField", "Ms"), ("ActiveField", "True"));
             Assert.Equal("Ms|Pat|O&#39;" + username + "|" + username + "@localhost|" + username + "|True|03/02/2026|&nbsp;", Cells(_site.Html));
             _site.Submit("SearchSubmitButton", ("SurnameField", "O'" + username), ("TitleField", "Mr"));
+            Assert.Equal(200, (int)_site.Response.StatusCode);
             Assert.DoesNotContain(username, Cells(_site.Html));
+            Helpers.Sql("UPDATE People SET Name = 'Pat and Jo' WHERE ID = @0", id);
+            _site.Submit("SearchSubmitButton", ("SurnameField", "O'" + username), ("NameField", "Pat and Jo"), ("TitleField", "Ms"));
+            Assert.Contains("<td>Pat and Jo</td><td>O&#39;" + username + "</td>", _site.Html);
 
             _site.Get("Admin/PersonDetail.aspx?ID=" + id);
             _site.Submit("EditButton");
@@ -56,7 +60,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             string username = Helpers.AddPerson("secret1");
             long person = (long)Helpers.Sql("SELECT ID FROM People WHERE Username = @0", username);
             _site.Get("Admin/TransactionHeaderDetail.aspx?ID=0");
-            _site.Submit("InsertButton", ("InvoiceNoField", _name), ("TransactionDateTimeField", "10/12/2026"), ("OrgIDField", "1"), ("PersonIDField", person.ToString()), ("SurnameField", _name));
+            _site.Submit("InsertButton", ("InvoiceNoField", _name), ("TransactionDateTimeField", "10/12/2026"), ("OrgIDField", "1"), ("PersonIDField", person.ToString()), ("SurnameField", _name + " and Sons"));
             string header = Regex.Match(_site.Url.Query, "ID=(\\d+)").Groups[1].Value;
             Assert.Contains(">Publisher Ltd</span>", _site.Html);
             foreach (var (units, amount) in new[] { ("2", "3.5"), ("1.5", "10.25") })
@@ -77,7 +81,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
 
             _site.Get("Admin/TransactionHeaders.aspx");
             _site.Submit("SearchShowButton");
-            _site.Submit("SearchSubmitButton", ("SurnameField", _name), ("DateFromField", "10/12/2026"), ("DateToField", "10/12/2026"));
+            _site.Submit("SearchSubmitButton", ("SurnameField", _name + " and Sons"), ("DateFromField", "10/12/2026"), ("DateToField", "10/12/2026"));
             Assert.StartsWith(_name + "|10/12/2026", Cells(_site.Html));
 
             SiteClient own = Helpers.SignIn(username, "secret1");

@@ -81,12 +81,15 @@ namespace FenviTec.Publisher.UI.Web.Tests
         [Fact]
         public void ProductsWithPricesLinkToTheirPriceHistories()
         {
-            int product = Add("Product", ("ProductNameField", _name), ("ProductCodeField", _name));
+            int product = Add("Product", ("ProductNameField", _name), ("ProductCodeField", _name), ("ModelNoField", _name + " and Co"));
             int price = Add("Price", ("CodeField", _name + "&A"));
             Add("PriceHistory", ("ProductIDField", product.ToString()), ("PriceIDField", price.ToString()), ("NameField", "Single"), ("AmountField", "4.25"));
             Add("PriceHistory", ("ProductIDField", "0"), ("PriceIDField", price.ToString()), ("NameField", "Other product"), ("AmountField", "1"));
 
             Assert.True(_site.GridShows("ProductsPrices", _name + "&amp;A 4.25</a>"));
+            _site.Submit("SearchShowButton");
+            _site.Submit("SearchSubmitButton", ("ModelNoField", _name + " and Co"));
+            Assert.Contains(_name + "&amp;A 4.25</a>", _site.Html);
             string row = Regex.Match(_site.Html, "GvControl_(ctl\\d+)_SelectButton[^<]*</a></td><td>" + _name).Groups[1].Value;
             _site.PostBack(row + "$LinkButton", "");
 

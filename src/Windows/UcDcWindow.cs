@@ -122,7 +122,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
 				foreach (PropertyInfo p in itemType.GetProperties())
 				{
-					if (p.GetValue(resultItem, null) == null)
+					// Only writable strings and dates are decoded or formatted; other values stay as they are.
+					if (p.GetValue(resultItem, null) == null || !p.CanWrite || (p.PropertyType != typeof(string) && p.PropertyType != typeof(DateTime)))
 						continue;
 
 					// Test for date fields
@@ -297,11 +298,17 @@ namespace FenviTec.Publisher.UI.Web.Windows
 				{
 					var em = new EmPeople();
 
-					// Need empty string to query table for all records.
-					if (fe.Length > 0) 
-                        fe.Append(" and ");
+					string personFilter = string.Format("{0}={1}", em.ForeignKeyFieldName, id);
 
-					fe.AppendFormat("{0}={1}", em.ForeignKeyFieldName, id);
+					// The filter kept from an earlier select may already end with this person's condition.
+					if (!(" and " + fe).EndsWith(" and " + personFilter))
+					{
+						// Need empty string to query table for all records.
+						if (fe.Length > 0)
+							fe.Append(" and ");
+
+						fe.Append(personFilter);
+					}
 				}
 				else
 				{
@@ -335,9 +342,10 @@ namespace FenviTec.Publisher.UI.Web.Windows
 		{
 			var sb = new StringBuilder();
 
-			sb.Append(SortExpressionKey).Append(CsParamValSep).Append(SortExpression);
-			sb.Append(CsValSep).Append(SortDirectionKey).Append(CsParamValSep).Append(SortDirection);
-			sb.Append(CsValSep).Append(FilterExpressionsKey).Append(CsParamValSep).Append(FilterExpressions);
+			// Values are URL-encoded, so a separator inside one (the ";" of "&amp;") stays in it.
+			sb.Append(SortExpressionKey).Append(CsParamValSep).Append(HttpUtility.UrlEncode(SortExpression));
+			sb.Append(CsValSep).Append(SortDirectionKey).Append(CsParamValSep).Append(HttpUtility.UrlEncode(SortDirection));
+			sb.Append(CsValSep).Append(FilterExpressionsKey).Append(CsParamValSep).Append(HttpUtility.UrlEncode(FilterExpressions));
 			sb.Append(CsValSep).Append(SelectedValueKey).Append(CsParamValSep).Append(SelectedValue);
 
 			return sb.ToString();
@@ -372,7 +380,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 			foreach (string state in states)
 			{
 				string[] nameVal = state.Split(new[] { CsParamValSep }, StringSplitOptions.None);
-				paramList.Add(nameVal[0], nameVal[1]);
+				paramList.Add(nameVal[0], HttpUtility.UrlDecode(nameVal[1]));
 			}
 
 			return paramList;

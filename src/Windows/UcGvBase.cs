@@ -74,7 +74,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         protected override object SaveControlState()
         {
             object savedState = base.SaveControlState();
-            if (UcGridView.ControlState != null)
+            if (UcGridView != null && UcGridView.ControlState != null)
             {
                 if (savedState != null)
                 {

@@ -100,7 +100,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 {
                     stringBuilder.Append(" and ");
                 }
-                stringBuilder.AppendFormat("Name = {0}", name);
+                stringBuilder.AppendFormat("Name = '{0}'", name.Replace("'", "''"));
             }
 
             var surname = WebUtils.GetValueFromControlAsString(SurnameField);
@@ -112,7 +112,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                     stringBuilder.Append(" and ");
                 }
 
-                stringBuilder.AppendFormat("Surname = {0}", surname);
+                stringBuilder.AppendFormat("Surname = '{0}'", surname.Replace("'", "''"));
             }
 
             var searchFromDateTime = GetSearchDateTimeUtcFromControl(DateRegisteredFrom, DateFromKey);

@@ -116,7 +116,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 					{
 						sb.Append(" and ");
 					}
-					sb.AppendFormat("{0} LIKE {1}", "ModelNo", modelNo);
+					sb.AppendFormat("{0} LIKE '{1}'", "ModelNo", modelNo.Replace("'", "''"));
 				}
 			}
 

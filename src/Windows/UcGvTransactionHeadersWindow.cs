@@ -90,7 +90,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 				{
 					sb.Append(" and ");
 				}
-				sb.AppendFormat("Name = {0}", name);
+				sb.AppendFormat("Name = '{0}'", name.Replace("'", "''"));
 			}
 
 			var surname = WebUtils.GetValueFromControlAsString(SurnameField);
@@ -100,7 +100,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 				{
 					sb.Append(" and ");
 				}
-				sb.AppendFormat("Surname = {0}", surname);
+				sb.AppendFormat("Surname = '{0}'", surname.Replace("'", "''"));
 			}
 
 			var locationId = WebUtils.GetValueFromControlAsInt(LocationField);

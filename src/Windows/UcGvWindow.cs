@@ -230,12 +230,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
 		/// <param name="e"></param>
 		public virtual void GvControlRowCommand(Object sender, GridViewCommandEventArgs e)
 		{
-			// Set the Selected Value based on GridView Row link selection (if not a New, Link,
+			// Set the Selected Value based on GridView Row link selection (if not a New,
             // Edit, Cancel, Page or Sort command).
-			if (e.CommandName != "New" || 
-                e.CommandName != "Edit" || 
-                e.CommandName != "Cancel" || 
-                e.CommandName != FormCommand.Page ||
+			if (e.CommandName != "New" && 
+                e.CommandName != "Edit" && 
+                e.CommandName != "Cancel" && 
+                e.CommandName != FormCommand.Page &&
                 e.CommandName != FormCommand.Sort)
             {
                 SetSelectedValueFromRowCommand(sender, e);

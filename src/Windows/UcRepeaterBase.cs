@@ -64,7 +64,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         protected override object SaveControlState()
         {
             object savedState = base.SaveControlState();
-            if (UcRepeaterView.ControlState != null)
+            if (UcRepeaterView != null && UcRepeaterView.ControlState != null)
             {
                 if (savedState != null)
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -15,7 +16,13 @@ namespace FenviTec.Publisher.UI.Web.Tests
         [Fact]
         public void HomePageHasTheShell()
         {
+            // A script in a folder of the script folder, named as one outside it.
+            string folder = "t" + Guid.NewGuid().ToString("N");
+            string scripts = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(SiteClient.DatabaseFile)), "Assets", "js", folder);
+            Directory.CreateDirectory(scripts);
+            File.WriteAllText(Path.Combine(scripts, "calendar.js"), "");
             _site.Get("Default.aspx");
+            Directory.Delete(scripts, true);
 
             Assert.Contains("<title>\n\tWelcome | publisher.localhost\n</title>", _site.Html.Replace("\r", ""));
             Assert.Contains("<meta name=\"keywords\" content=\"products, prices, publisher\">", _site.Html);
@@ -24,6 +31,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Assert.Contains("<link rel=\"shortcut icon\" href=\"favicon.ico\" />", _site.Html);
             Assert.Contains("href=\"Assets/css/style.css\"", _site.Html);
             Assert.Contains("src=\"Assets/js/calendar.js\"", _site.Html);
+            Assert.Contains("src=\"Assets/js/" + folder + "/calendar.js\"", _site.Html);
             Assert.Equal(DateTime.Now.Year.ToString(), _site.Text("CopyrightYearLabel"));
             Assert.Equal("Publisher Ltd", _site.Text("CopyrightCompanyLabel"));
             Assert.Contains("</a><span>Home</span><a id=\"ctl00_MainSiteMapPath_SkipLink\">", _site.Html);

@@ -91,9 +91,9 @@ namespace FenviTec.Publisher.UI.Web.Controls
                 {
                     NavigateUrl = captcha.SoundFilename.Replace(ConfigurationManager.AppSettings["App_Path"], string.Empty);
                 }
-
-                base.OnInit(e);
             }
+
+            base.OnInit(e);
         }
 
         private static string GetTempFilename()

@@ -52,21 +52,20 @@ namespace FenviTec.Publisher.UI.Web.Windows
             var greenBk = WebUtils.GetValueFromQueryString("gBk").ToInt32();
             var blueBk = WebUtils.GetValueFromQueryString("bBk").ToInt32();
 
-            var width = WebUtils.GetValueFromQueryString("width").ToInt32();
-            var height = WebUtils.GetValueFromQueryString("height").ToInt32();
+            var width = Math.Min(WebUtils.GetValueFromQueryString("width").ToInt32(), ImageCreateWindow.MaxImageSize);
+            var height = Math.Min(WebUtils.GetValueFromQueryString("height").ToInt32(), ImageCreateWindow.MaxImageSize);
             var relativeFontSize = WebUtils.GetValueFromQueryString("relativefontsize").ToDouble();
 
-            var captcha = new Captcha((string)context.Session[SessionKeys.Captcha],
+            using (var captcha = new Captcha((string)context.Session[SessionKeys.Captcha],
                                       alpha, red, green, blue,
                                       alphaBk, redBk, greenBk, blueBk,
-                                      width, height, relativeFontSize);
+                                      width, height, relativeFontSize))
+            {
+                Response.Clear();
+                Response.ContentType = "image/jpeg";
 
-            Response.Clear();
-            Response.ContentType = "image/jpeg";
-
-            captcha.Image.Save(context.Response.OutputStream, ImageFormat.Jpeg);
-
-            captcha.Dispose();
+                captcha.Image.Save(context.Response.OutputStream, ImageFormat.Jpeg);
+            }
         }
     }
     #endregion

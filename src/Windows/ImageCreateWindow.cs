@@ -18,6 +18,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
         private const float DefaultFontSize = 10;
         private const string DefaultFontColor = "#000000";
         private const string DefaultBGColor = "#FFFFFF";
+        // The widest and highest image drawn, in pixels, here and by the captcha: a bigger one
+        // would take the site's memory.
+        public const int MaxImageSize = 2000;
 
         #endregion
 
@@ -67,8 +70,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
             }
 
             FontStyle newFontStyle = getFontStyle(fontWeight, fontStyle, fontDecoration);
-            Color newFontColor = ColorTranslator.FromHtml(fontColor);
-            Color newBGColor = ColorTranslator.FromHtml(backgroundColor);
+            Color newFontColor = getColor(fontColor, DefaultFontColor);
+            Color newBGColor = getColor(backgroundColor, DefaultBGColor);
             createImage(text, font, fontSize, newFontStyle, newFontColor, newBGColor, width, height, contentType, antialias);
         }
 
@@ -82,49 +85,57 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 contentType = "gif";
             }
-            var font = new Font(fontTypeface, fontSize, fontStyle);
-            if (width <= 0)
+            using (var font = new Font(fontTypeface, fontSize, fontStyle))
             {
-                width = Convert.ToInt32(Math.Floor(font.SizeInPoints * text.Length * 1.25));
-            }
-            if (width < 1)
-            {
-                width = 1;
-            }
-            if (height <= 0)
-            {
-                height = Convert.ToInt32(Math.Floor(font.GetHeight() * 1.25));
-            }
-            if (height < 1)
-            {
-                height = 1;
-            }
+                if (width <= 0)
+                {
+                    width = Convert.ToInt32(Math.Floor(font.SizeInPoints * text.Length * 1.25));
+                }
+                if (width < 1)
+                {
+                    width = 1;
+                }
+                if (height <= 0)
+                {
+                    height = Convert.ToInt32(Math.Floor(font.GetHeight() * 1.25));
+                }
+                if (height < 1)
+                {
+                    height = 1;
+                }
+                width = Math.Min(width, MaxImageSize);
+                height = Math.Min(height, MaxImageSize);
 
-            var img = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-            Graphics imgContext = Graphics.FromImage(img);
-            imgContext.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
-            if (antialias)
-            {
-                imgContext.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            }
-            Brush textColor = new SolidBrush(bgColor);
-            imgContext.FillRectangle(textColor, 0, 0, width, height);
-            textColor = new SolidBrush(fontColor);
-            imgContext.DrawString(text, font, textColor, 0, 0);
-            HttpContext context = HttpContext.Current;
-            switch (contentType)
-            {
-                case ("gif"):
-                    Response.ContentType = "image/gif";
-                    img.Save(context.Response.OutputStream, ImageFormat.Gif);
-                    break;
-                case ("jpeg"):
-                    Response.ContentType = "image/jpeg";
-                    img.Save(context.Response.OutputStream, ImageFormat.Jpeg);
-                    break;
-                default:
-                    Response.Write("Type " + HttpUtility.HtmlEncode(contentType) + " not supported.");
-                    break;
+                using (var img = new Bitmap(width, height, PixelFormat.Format24bppRgb))
+                using (Graphics imgContext = Graphics.FromImage(img))
+                {
+                    imgContext.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
+                    if (antialias)
+                    {
+                        imgContext.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+                    }
+                    Brush textColor = new SolidBrush(bgColor);
+                    imgContext.FillRectangle(textColor, 0, 0, width, height);
+                    textColor.Dispose();
+                    textColor = new SolidBrush(fontColor);
+                    imgContext.DrawString(text, font, textColor, 0, 0);
+                    textColor.Dispose();
+                    HttpContext context = HttpContext.Current;
+                    switch (contentType)
+                    {
+                        case ("gif"):
+                            Response.ContentType = "image/gif";
+                            img.Save(context.Response.OutputStream, ImageFormat.Gif);
+                            break;
+                        case ("jpeg"):
+                            Response.ContentType = "image/jpeg";
+                            img.Save(context.Response.OutputStream, ImageFormat.Jpeg);
+                            break;
+                        default:
+                            Response.Write("Type " + HttpUtility.HtmlEncode(contentType) + " not supported.");
+                            break;
+                    }
+                }
             }
         }
 
@@ -161,9 +172,22 @@ namespace FenviTec.Publisher.UI.Web.Windows
             string paramValue = string.Empty;
             if (!string.IsNullOrEmpty(context.Request.QueryString[key]))
             {
-                paramValue = context.Server.UrlDecode(context.Request.QueryString[key]);
+                paramValue = context.Request.QueryString[key];
             }
             return paramValue;
+        }
+
+        private static Color getColor(string htmlColor, string defaultColor)
+        {
+            try
+            {
+                return ColorTranslator.FromHtml(htmlColor);
+            }
+            catch (Exception)
+            {
+                // A value that is no HTML colour gives the default one.
+                return ColorTranslator.FromHtml(defaultColor);
+            }
         }
 
         private bool getQueryStringValueBool(string key)

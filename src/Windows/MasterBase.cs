@@ -150,10 +150,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
         //Hide the root node in breadcrumb when using common root
         private void MainSiteMapPathItemCreated(object sender, SiteMapNodeItemEventArgs e)
         {
-            if (MainSiteMapPath.Provider.RootNode != null && MainSiteMapPath.Provider.CurrentNode != null)
+            if (MainSiteMapPath.Provider.RootNode != null && MainSiteMapPath.Provider.CurrentNode != null && MainSiteMapPath.Provider.RootNode.ChildNodes.Count > 0)
             {
-                // Only pages under the root's first child hide the root; this indexes
-                // ChildNodes[0], so the root needs at least one child.
+                // Only pages under the root's first child hide the root.
                 if (MainSiteMapPath.Provider.CurrentNode == MainSiteMapPath.Provider.RootNode.ChildNodes[0] || MainSiteMapPath.Provider.CurrentNode.IsDescendantOf(MainSiteMapPath.Provider.RootNode.ChildNodes[0]))
                 {
                     // Hides the root and the separator beside it, so the path starts at the section
@@ -257,15 +256,15 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
             foreach (string javascriptFile in Directory.GetFiles(javascriptPath, "*.js", SearchOption.AllDirectories))
             {
-                Include = new HtmlGenericControl("script") { ID = Path.GetFileNameWithoutExtension(javascriptFile) };
+                // The file's path under javascriptDir, e.g. "lib/menu.js", links it and, as "lib_menu",
+                // names its control, so files of one name in different folders stay apart.
+                string scriptFile = javascriptFile.Substring(javascriptPath.Length).TrimStart(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '/');
+                Include = new HtmlGenericControl("script") { ID = Path.ChangeExtension(scriptFile, null).Replace('/', '_') };
 
                 Include.Attributes.Add("type", "text/javascript");
-                // Only the file name is kept, so scripts found in subdirectories are linked as if
-                // they sat directly in javascriptDir.
-                Include.Attributes.Add("src", GetRelativePrefix() + javascriptDir + @"/" + Path.GetFileName(javascriptFile));
+                Include.Attributes.Add("src", GetRelativePrefix() + javascriptDir + @"/" + scriptFile);
 
-                // Scripts go after everything already in the head; control IDs come from file
-                // names, so two files with one name in different folders clash.
+                // Scripts go after everything already in the head.
                 Page.Header.Controls.AddAt(Page.Header.Controls.Count, Include);
             }
         }
@@ -452,12 +451,13 @@ namespace FenviTec.Publisher.UI.Web.Windows
             if (MainSiteMapPath == null || MainSiteMapPath.Provider.CurrentNode == null)
                 return false;
 
-            // Dropping extensions lets "/a/page.aspx" and "/a/page" count as the same page.
-            string nodeUrl = Path.Combine(Path.GetDirectoryName(node.Url), Path.GetFileNameWithoutExtension(node.Url));
+            // Dropping extensions lets "/a/page.aspx" and "/a/page" count as the same page. A node
+            // without a URL, such as a heading, matches no page.
+            string nodeUrl = String.IsNullOrEmpty(node.Url) ? null : Path.Combine(Path.GetDirectoryName(node.Url), Path.GetFileNameWithoutExtension(node.Url));
 
             string providerUrl = Path.Combine(Path.GetDirectoryName(MainSiteMapPath.Provider.CurrentNode.Url), Path.GetFileNameWithoutExtension(MainSiteMapPath.Provider.CurrentNode.Url));
 
-            if (!nodeUrl.Equals(providerUrl))
+            if (!providerUrl.Equals(nodeUrl))
             {
                 if (!MainSiteMapPath.Provider.CurrentNode.Equals(node))
                 {

@@ -74,10 +74,12 @@ namespace FenviTec.Publisher.UI.Web.Tests
             Assert.DoesNotContain("PassField", site.Html);
             Assert.DoesNotContain("CaptchaField", site.Html);
 
-            site.Submit("SubmitButton", ("SurnameField", "Changed"), ("TitleField", "Dr"));
+            site.Submit("SubmitButton", ("SurnameField", "O'Changed"), ("TitleField", "Dr"));
 
             Assert.Equal("Your details are saved.", site.Text("SavedContentLabel"));
-            Assert.Equal("Dr Changed", Helpers.Sql("SELECT Title || ' ' || Surname FROM People WHERE Username = @0", username));
+            Assert.Equal("Dr O&#39;Changed", Helpers.Sql("SELECT Title || ' ' || Surname FROM People WHERE Username = @0", username));
+            site.Get("Account/Profile.aspx");
+            Assert.Equal("O'Changed", site.Value("SurnameField"));
             Assert.Equal("/Default.aspx", Helpers.SignIn(username, "secret1").Url.AbsolutePath);
         }
 
@@ -152,6 +154,15 @@ namespace FenviTec.Publisher.UI.Web.Tests
             string password = System.Text.RegularExpressions.Regex.Match(mail, "Your new password is: (\\w+)").Groups[1].Value;
             Assert.Equal("/Default.aspx", Helpers.SignIn(username, password).Url.AbsolutePath);
             Assert.Equal("/Account/Login.aspx", Helpers.SignIn(username, "secret1").Url.AbsolutePath);
+
+            // A stored text takes the new password where it names {Password}.
+            Helpers.Sql("INSERT OR REPLACE INTO UserMessages (MessageKey, Message) VALUES ('NewPasswordEmailText', 'Dear {Person.Name}. Your new password is: {Password}')");
+            site.Get("Account/NewPassword.aspx");
+            site.Submit("SubmitButton", ("UsernameField", username));
+            mail = SiteClient.Mails().Last(m => m.Contains("To: " + username + "@localhost"));
+            Assert.Contains("Dear Pat. Your new password is: ", mail);
+            password = System.Text.RegularExpressions.Regex.Match(mail, "Your new password is: (\\w+)").Groups[1].Value;
+            Assert.Equal("/Default.aspx", Helpers.SignIn(username, password).Url.AbsolutePath);
         }
 
         [Fact]
@@ -162,11 +173,18 @@ namespace FenviTec.Publisher.UI.Web.Tests
             site.Get("Account/Address.aspx");
             Assert.Contains("value=\"Save changes\"", site.Html);
 
-            site.Submit("SubmitButton", ("Address1Field", "1 High Street"), ("CityField", "Leeds"), ("PostalCodeField", "LS1 1AA"));
+            site.Submit("SubmitButton", ("Address1Field", "1 Mill & Co"), ("CityField", "Leeds"), ("PostalCodeField", "LS1 1AA"));
             Assert.Equal("Your address is saved.", site.Text("SavedContentLabel"));
 
             site.Get("Account/Address.aspx");
-            Assert.Equal(new[] { "1 High Street", "Leeds", "LS1 1AA" }, new[] { site.Value("Address1Field"), site.Value("CityField"), site.Value("PostalCodeField") });
+            Assert.Equal(new[] { "1 Mill & Co", "Leeds", "LS1 1AA" }, new[] { site.Value("Address1Field"), site.Value("CityField"), site.Value("PostalCodeField") });
+            site.Submit("SubmitButton");
+            Assert.Equal("1 Mill &amp; Co", Helpers.Sql("SELECT Address1 FROM People WHERE Username = @0", username));
+
+            // A person whose record is gone saves nothing.
+            Helpers.Sql("DELETE FROM People WHERE Username = @0", username);
+            site.Submit("SubmitButton");
+            Assert.Equal("Your address could not be saved.", site.Text("ErrorContentLabel"));
         }
 
         [Fact]
@@ -176,10 +194,17 @@ namespace FenviTec.Publisher.UI.Web.Tests
             SiteClient site = Helpers.SignIn(username, "secret1");
             site.Get("Account/BankDetails.aspx");
 
-            site.Submit("SubmitButton", ("BankNameField", "Big Bank"), ("SortCodeField", "12-34-56"), ("AccountNoField", "12345678"));
+            site.Submit("SubmitButton", ("BankNameField", "Big & Co"), ("SortCodeField", "12-34-56"), ("AccountNoField", "12345678"));
 
             Assert.Equal("Address", site.Text("FormTitleLegend"));
-            Assert.Equal("Big Bank|12-34-56|12345678|0", Helpers.Sql("SELECT BankName || '|' || BankSortCode || '|' || BankAccountNo || '|' || Active FROM People WHERE Username = @0", username));
+            Assert.Equal("Big &amp; Co|12-34-56|12345678|0", Helpers.Sql("SELECT BankName || '|' || BankSortCode || '|' || BankAccountNo || '|' || Active FROM People WHERE Username = @0", username));
+            site.Get("Account/BankDetails.aspx");
+            Assert.Equal("Big & Co", site.Value("BankNameField"));
+
+            // A person whose record is gone saves nothing.
+            Helpers.Sql("DELETE FROM People WHERE Username = @0", username);
+            site.Submit("SubmitButton");
+            Assert.Equal("Your bank details could not be saved.", site.Text("ErrorContentLabel"));
         }
     }
 }

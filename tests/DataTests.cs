@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security.Principal;
 using System.Web;
 using System.Web.Security;
 using FenviTec.Publisher.Data.Entities;
@@ -92,7 +93,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
         }
 
         [Fact]
-        public void AuthenticationCookieCarriesTheSessionAndRolesAndPersistsOnlyWhenRemembered()
+        public void AuthenticationCookieCarriesThePersonAndRolesAndPersistsOnlyWhenRemembered()
         {
             // Once a request is current, System.Web reads the settings of the whole AppDomain
             // from its own files, so the cookies are made in a domain of their own.
@@ -101,7 +102,7 @@ namespace FenviTec.Publisher.UI.Web.Tests
             var tickets = (string[])domain.GetData("tickets");
             AppDomain.Unload(domain);
 
-            Assert.Equal(new[] { "9b2f|Admin,User|False", "9b2f|Admin,User|True" }, tickets);
+            Assert.Equal(new[] { "7|Admin,User|False|7", "7|Admin,User|True|7" }, tickets);
         }
 
         private static void MakeAuthenticationCookies()
@@ -109,13 +110,15 @@ namespace FenviTec.Publisher.UI.Web.Tests
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new System.IO.StringWriter()));
-            var person = new PeoplePerson { SessionGUID = "9b2f", Roles = "Admin,User", RegisteredWebsite = "/" };
+            var person = new PeoplePerson { ID = 7, SessionGUID = "9b2f", Roles = "Admin,User", RegisteredWebsite = "/" };
             AppDomain.CurrentDomain.SetData("tickets", new[] { false, true }.Select(rememberMe =>
             {
                 person.RememberMe = rememberMe;
                 new Authentication().CreateAuthenticationCookie(person);
                 FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(HttpContext.Current.Response.Cookies[FormsAuthentication.FormsCookieName].Value);
-                return ticket.Name + "|" + ticket.UserData + "|" + ticket.IsPersistent;
+                // A request that carries the ticket is the person's.
+                HttpContext.Current.User = new GenericPrincipal(new FormsIdentity(ticket), new string[0]);
+                return ticket.Name + "|" + ticket.UserData + "|" + ticket.IsPersistent + "|" + new Authentication().GetPersonId();
             }).ToArray());
         }
     }

@@ -193,8 +193,8 @@ namespace FenviTec.Publisher.UI.Web.Controllers
             HttpContext context = HttpContext.Current;
             if (context != null && context.User != null && context.User.Identity != null && context.User.Identity.IsAuthenticated && context.User.Identity is FormsIdentity && context.User.Identity.Name != null)
             {
-                // The identity name is the person ID written by SetAuthCookie. A non-numeric name
-                // throws here.
+                // The identity name is the person ID written by SetAuthCookie or
+                // CreateAuthenticationCookie. A non-numeric name throws here.
                 personId = Convert.ToInt32(context.User.Identity.Name);
             }
             else
@@ -319,7 +319,7 @@ namespace FenviTec.Publisher.UI.Web.Controllers
             HttpContext.Current.Response.Cookies.Remove(FormsAuthentication.FormsCookieName);
             FormsAuthentication.Initialize();
             var ticket = new FormsAuthenticationTicket(1, //ticket version
-                                                        person.SessionGUID, //person name
+                                                        person.ID.ToString(), //person name: the ID, as SetAuthCookie writes it
                                                         DateTime.Now, //time issued
                                                         cookieExpiration,
                                                         rememberMe,

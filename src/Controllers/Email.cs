@@ -52,39 +52,42 @@ namespace FenviTec.Publisher.UI.Web.Controllers
 				try
 				{
 					// Build mail message.
-					var msg = new MailMessage(_from, _to);
-					msg.ReplyTo = new MailAddress(_from);
-					msg.Subject = _subject;
-					msg.Body = _bodyText;
-
-					// Add HTML body.
-					if (!string.IsNullOrEmpty(_bodyHtml))
+					using (var msg = new MailMessage(_from, _to))
 					{
-						var contentType = new ContentType("text/html");
-						var alternateView = AlternateView.CreateAlternateViewFromString(_bodyHtml, contentType);
-						msg.AlternateViews.Add(alternateView);
-					}
+						msg.ReplyTo = new MailAddress(_from);
+						msg.Subject = _subject;
+						msg.Body = _bodyText;
 
-					// Send using SMTP server.
-					var mailClient = new SmtpClient();
-
-					if (!string.IsNullOrEmpty(mailClient.Host))
-					{
-						// Port 587 => enable SSL.
-						if (mailClient.Port == 587)
+						// Add HTML body.
+						if (!string.IsNullOrEmpty(_bodyHtml))
 						{
-							mailClient.EnableSsl = true;
+							var contentType = new ContentType("text/html");
+							var alternateView = AlternateView.CreateAlternateViewFromString(_bodyHtml, contentType);
+							msg.AlternateViews.Add(alternateView);
 						}
 
-						// Set Timeout to 36 seconds.
-						mailClient.Timeout = 36000;
-						mailClient.Send(msg);
+						// Send using SMTP server.
+						using (var mailClient = new SmtpClient())
+						{
+							if (!string.IsNullOrEmpty(mailClient.Host))
+							{
+								// Port 587 => enable SSL.
+								if (mailClient.Port == 587)
+								{
+									mailClient.EnableSsl = true;
+								}
 
-						retStatus = true;
-					}
-					else
-					{
-						_error = NoHostError;
+								// Set Timeout to 36 seconds.
+								mailClient.Timeout = 36000;
+								mailClient.Send(msg);
+
+								retStatus = true;
+							}
+							else
+							{
+								_error = NoHostError;
+							}
+						}
 					}
 				}
 				catch (SmtpException smtpEx)

@@ -58,8 +58,11 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 return;
             }
-            UsernameField.Text = person.Username;
-            RememberMeField.Checked = person.RememberMe;
+            UsernameField.Text = HttpContext.Current.Server.HtmlDecode(person.Username);
+            if (RememberMeField != null)
+            {
+                RememberMeField.Checked = person.RememberMe;
+            }
         }
 
         #endregion

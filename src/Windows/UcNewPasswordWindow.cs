@@ -87,6 +87,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 bodyText = GetDefaultNewPasswordEmail(person, password);
             }
 
+            bodyText = bodyText.Replace("{Password}", password);
+
             var email = new Email(null, person.Email, subject, bodyText, GetHtmlNewPasswordEmail(person, password));
 
             if (email.Send())

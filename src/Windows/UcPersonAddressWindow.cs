@@ -53,7 +53,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 {
                     var person = _personManager.SelectPersonById(personId);
 
-                    if (person.NoTimesLoggedIn > 0)
+                    if (person != null && person.NoTimesLoggedIn > 0)
                     {
                         FillOutForm(personId);
                         CurrentFormState = "edit";
@@ -77,7 +77,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
             if (personId > 0)
             {
-                var person = _personManager.SelectChildById(personId);
+                // With no stored record, person.ID stays 0 and nothing is saved.
+                var person = _personManager.SelectChildById(personId) ?? new PeoplePerson();
 
                 person.Address1 = HttpContext.Current.Server.HtmlEncode(Address1Field.Text);
                 person.Address2 = HttpContext.Current.Server.HtmlEncode(Address2Field.Text);
@@ -123,13 +124,15 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 return;
             }
 
-            Address1Field.Text = person.Address1;
-            Address2Field.Text = person.Address2;
-            Address3Field.Text = person.Address3;
-            CityField.Text = person.City;
-            RegionField.Text = person.Region;
-            PostalCodeField.Text = person.PostalCode;
-            TelNoField.Text = person.TelNo;
+            // Values are stored HTML-encoded, as SubmitClick saves them.
+            HttpServerUtility server = HttpContext.Current.Server;
+            Address1Field.Text = server.HtmlDecode(person.Address1);
+            Address2Field.Text = server.HtmlDecode(person.Address2);
+            Address3Field.Text = server.HtmlDecode(person.Address3);
+            CityField.Text = server.HtmlDecode(person.City);
+            RegionField.Text = server.HtmlDecode(person.Region);
+            PostalCodeField.Text = server.HtmlDecode(person.PostalCode);
+            TelNoField.Text = server.HtmlDecode(person.TelNo);
 
             if (SubmitButton != null)
             {

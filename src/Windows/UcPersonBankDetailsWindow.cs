@@ -56,7 +56,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 {
                     var person = _personManager.SelectPersonById(personId);
 
-                    if (person.NoTimesLoggedIn > 0)
+                    if (person != null && person.NoTimesLoggedIn > 0)
                     {
                         FillOutForm(personId);
                         CurrentFormState = "edit";
@@ -79,7 +79,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
             if (personId > 0)
             {
-                var person = _personManager.SelectChildById(personId);
+                // With no stored record, person.ID stays 0 and nothing is saved.
+                var person = _personManager.SelectChildById(personId) ?? new PeoplePerson();
 
                 person.BankName = HttpContext.Current.Server.HtmlEncode(BankNameField.Text);
                 person.BankAddress1 = HttpContext.Current.Server.HtmlEncode(Address1Field.Text);
@@ -134,15 +135,17 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 return;
             }
 
-            BankNameField.Text = person.BankName;
-            Address1Field.Text = person.BankAddress1;
-            Address2Field.Text = person.BankAddress2;
-            Address3Field.Text = person.BankAddress3;
-            CityField.Text = person.BankCity;
-            RegionField.Text = person.BankRegion;
-            PostalCodeField.Text = person.BankPostalCode;
-            SortCodeField.Text = person.BankSortCode;
-            AccountNoField.Text = person.BankAccountNo;
+            // Values are stored HTML-encoded, as SubmitClick saves them.
+            HttpServerUtility server = HttpContext.Current.Server;
+            BankNameField.Text = server.HtmlDecode(person.BankName);
+            Address1Field.Text = server.HtmlDecode(person.BankAddress1);
+            Address2Field.Text = server.HtmlDecode(person.BankAddress2);
+            Address3Field.Text = server.HtmlDecode(person.BankAddress3);
+            CityField.Text = server.HtmlDecode(person.BankCity);
+            RegionField.Text = server.HtmlDecode(person.BankRegion);
+            PostalCodeField.Text = server.HtmlDecode(person.BankPostalCode);
+            SortCodeField.Text = server.HtmlDecode(person.BankSortCode);
+            AccountNoField.Text = server.HtmlDecode(person.BankAccountNo);
 
             if (SubmitButton != null)
             {

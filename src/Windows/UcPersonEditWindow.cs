@@ -150,11 +150,6 @@ namespace FenviTec.Publisher.UI.Web.Windows
 					PeoplePerson person = (_personId > 0) ? _personEm.SelectChildById(_personId) : new PeoplePerson();
 					if (person != null)
 					{
-						if (string.IsNullOrEmpty(username))
-						{
-							//if no username, use the mobile number as the username
-							username = person.MobileNo;
-						}
 						if (TitleField != null)
 						{
 							person.Title = context.Server.HtmlEncode(TitleField.SelectedValue);
@@ -174,6 +169,11 @@ namespace FenviTec.Publisher.UI.Web.Windows
 						if (MobileNoField != null)
 						{
 							person.MobileNo = context.Server.HtmlEncode(MobileNoField.Text);
+						}
+						if (string.IsNullOrEmpty(username))
+						{
+							//if no username, use the mobile number as the username
+							username = person.MobileNo;
 						}
 						person.Email = email;
 						DateTime dob;
@@ -328,34 +328,36 @@ namespace FenviTec.Publisher.UI.Web.Windows
 			PeoplePerson person = _personEm.SelectChildById(personId);
 			if (person != null)
 			{
+				// Values are stored HTML-encoded, as SubmitClick saves them.
+				HttpServerUtility server = HttpContext.Current.Server;
 				if (TitleField != null)
 				{
 					TitleField.SelectedValue = person.Title;
 				}
 				if (NameField != null)
 				{
-					NameField.Text = person.Name;
+					NameField.Text = server.HtmlDecode(person.Name);
 				}
 				if (SurnameField != null)
 				{
-					SurnameField.Text = person.Surname;
+					SurnameField.Text = server.HtmlDecode(person.Surname);
 				}
 				if (OrgField != null)
 				{
-					OrgField.Text = person.Organisation;
+					OrgField.Text = server.HtmlDecode(person.Organisation);
 				}
 				if (EmailField != null)
 				{
-					EmailField.Text = person.Email;
+					EmailField.Text = server.HtmlDecode(person.Email);
 				}
 				UnParseDateTimeDropDowns(person.DateOfBirthDateTime, DobDayField, DobMonthField, DobYearField);
                 if (UsernameField != null)
                 {
-                    UsernameField.Text = person.Username;
+                    UsernameField.Text = server.HtmlDecode(person.Username);
                 }
 				if (MobileNoField != null)
 				{
-					MobileNoField.Text = person.MobileNo;
+					MobileNoField.Text = server.HtmlDecode(person.MobileNo);
 				}
 				if (ReceiveEmailField != null)
 				{

@@ -32,8 +32,8 @@ namespace FenviTec.Publisher.UI.Web.Controls
         public const string BlueBkKey = "bBk";
 
         public const string WidthKey = "width";
-        public const string HeightToken = "height";
-        public const string RelativeFontSizeToken = "relativefontsize";
+        public const string HeightKey = "height";
+        public const string RelativeFontSizeKey = "relativefontsize";
 
         #endregion
 
@@ -82,8 +82,8 @@ namespace FenviTec.Publisher.UI.Web.Controls
                 imageUrlStringBuilder.AppendFormat("&{0}={1}", BlueBkKey, BlueBk);
 
                 imageUrlStringBuilder.AppendFormat("&{0}={1}", WidthKey, Width.Value);
-                imageUrlStringBuilder.AppendFormat("&{0}={1}", HeightToken, Height.Value);
-                imageUrlStringBuilder.AppendFormat("&{0}={1}", RelativeFontSizeToken, RelativeFontSize);
+                imageUrlStringBuilder.AppendFormat("&{0}={1}", HeightKey, Height.Value);
+                imageUrlStringBuilder.AppendFormat("&{0}={1}", RelativeFontSizeKey, RelativeFontSize);
 
                 ImageUrl = imageUrlStringBuilder.ToString();
 

@@ -20,16 +20,16 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 captcha.Dispose();
                 audioStream.Seek(0, SeekOrigin.Begin);
                 const int chunk = 1000;
-                long response;
+                int bytesRead;
                 var buffer = new byte[audioStream.Length];
                 do
                 {
-                    response = audioStream.Read(buffer, 0, chunk);
-                    if (response > 0)
+                    bytesRead = audioStream.Read(buffer, 0, chunk);
+                    if (bytesRead > 0)
                     {
-                        context.Response.OutputStream.Write(buffer, 0, (int)response);
+                        context.Response.OutputStream.Write(buffer, 0, bytesRead);
                     }
-                } while (response == chunk);
+                } while (bytesRead == chunk);
             }
         }
     }

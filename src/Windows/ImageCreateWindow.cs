@@ -114,12 +114,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
                     {
                         imgContext.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                     }
-                    Brush textColor = new SolidBrush(bgColor);
-                    imgContext.FillRectangle(textColor, 0, 0, width, height);
-                    textColor.Dispose();
-                    textColor = new SolidBrush(fontColor);
-                    imgContext.DrawString(text, font, textColor, 0, 0);
-                    textColor.Dispose();
+                    Brush brush = new SolidBrush(bgColor);
+                    imgContext.FillRectangle(brush, 0, 0, width, height);
+                    brush.Dispose();
+                    brush = new SolidBrush(fontColor);
+                    imgContext.DrawString(text, font, brush, 0, 0);
+                    brush.Dispose();
                     HttpContext context = HttpContext.Current;
                     switch (contentType)
                     {
@@ -211,11 +211,11 @@ namespace FenviTec.Publisher.UI.Web.Windows
         private float getQueryStringValueFloat(string key)
         {
             float returnValue = 0;
-            string intAsString = getQueryStringValue(key);
+            string floatAsString = getQueryStringValue(key);
 
-            if (!string.IsNullOrEmpty(intAsString))
+            if (!string.IsNullOrEmpty(floatAsString))
             {
-                float.TryParse(intAsString, out returnValue);
+                float.TryParse(floatAsString, out returnValue);
             }
 
             return returnValue;

@@ -244,7 +244,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         private void AddJavascript()
         {
             string javascriptDir, javascriptPath;
-            HtmlGenericControl Include;
+            HtmlGenericControl include;
 
             javascriptDir = ConfigurationManager.AppSettings["Asset_Dir"] + "/" + ConfigurationManager.AppSettings["Javascript_Dir"];
             javascriptPath = HttpServerUtilityHelper.MapPath(ConfigurationManager.AppSettings["App_Path"], Path.Combine(_websitePath, javascriptDir));
@@ -259,13 +259,13 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 // The file's path under javascriptDir, e.g. "lib/menu.js", links it and, as "lib_menu",
                 // names its control, so files of one name in different folders stay apart.
                 string scriptFile = javascriptFile.Substring(javascriptPath.Length).TrimStart(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '/');
-                Include = new HtmlGenericControl("script") { ID = Path.ChangeExtension(scriptFile, null).Replace('/', '_') };
+                include = new HtmlGenericControl("script") { ID = Path.ChangeExtension(scriptFile, null).Replace('/', '_') };
 
-                Include.Attributes.Add("type", "text/javascript");
-                Include.Attributes.Add("src", GetRelativePrefix() + javascriptDir + @"/" + scriptFile);
+                include.Attributes.Add("type", "text/javascript");
+                include.Attributes.Add("src", GetRelativePrefix() + javascriptDir + @"/" + scriptFile);
 
                 // Scripts go after everything already in the head.
-                Page.Header.Controls.AddAt(Page.Header.Controls.Count, Include);
+                Page.Header.Controls.AddAt(Page.Header.Controls.Count, include);
             }
         }
 
@@ -296,7 +296,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         private void AddStyleSheets()
         {
             string cssDir, cssPath;
-            HtmlLink Include;
+            HtmlLink include;
 
             cssDir = Path.Combine(ConfigurationManager.AppSettings["Asset_Dir"], ConfigurationManager.AppSettings["CSS_Dir"]);
             cssPath = HttpServerUtilityHelper.MapPath(ConfigurationManager.AppSettings["App_Path"], Path.Combine(_websitePath, cssDir));
@@ -307,24 +307,24 @@ namespace FenviTec.Publisher.UI.Web.Windows
             // Unlike scripts, only the top level of the CSS directory is searched.
             foreach (string stylesheetFile in Directory.GetFiles(cssPath, "*.css"))
             {
-                Include = new HtmlLink { ID = Path.GetFileNameWithoutExtension(stylesheetFile) };
+                include = new HtmlLink { ID = Path.GetFileNameWithoutExtension(stylesheetFile) };
 
-                Include.Attributes.Add("type", "text/css");
-                Include.Attributes.Add("rel", "stylesheet");
+                include.Attributes.Add("type", "text/css");
+                include.Attributes.Add("rel", "stylesheet");
                 // Uses an app-relative "~/" URL, so no relative prefix is needed here.
-                Include.Href = @"~/" + _websitePath + cssDir + @"/" + Path.GetFileName(stylesheetFile);
+                include.Href = @"~/" + _websitePath + cssDir + @"/" + Path.GetFileName(stylesheetFile);
 
-                Page.Header.Controls.Add(Include);
+                Page.Header.Controls.Add(include);
             }
         }
 
         private void AddFavicon()
         {
-            var Include = new HtmlLink();
-            Include.Attributes.Add("rel", "shortcut icon");
-            Include.Attributes.Add("href", @"~/" + _websitePath + ConfigurationManager.AppSettings["Favicon_Path"]);
+            var include = new HtmlLink();
+            include.Attributes.Add("rel", "shortcut icon");
+            include.Attributes.Add("href", @"~/" + _websitePath + ConfigurationManager.AppSettings["Favicon_Path"]);
 
-            Page.Header.Controls.AddAt(0, Include);
+            Page.Header.Controls.AddAt(0, include);
         }
 
         private void SetHeaderLink()

@@ -239,7 +239,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         #region Support routines
         protected override void SetFilterExpressions()
         {
-            var arr = new StringBuilder();
+            var sb = new StringBuilder();
 
             var emTransHeader = new EmTransactionHeaders();
             TransactionHeadersTransactionHeader header = emTransHeader.SelectChildById(SelectedValue);
@@ -248,14 +248,14 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 // Always false on a new builder; it keeps the same pattern as the other filter
                 // builders.
-                if (arr.Length > 0)
-                    arr.Append(" and ");
+                if (sb.Length > 0)
+                    sb.Append(" and ");
                 // Detail lines are matched to the header by invoice number through the detail
                 // entity's key field; with no header found the filter is empty.
-                arr.AppendFormat("{0}={1}", GvType.KeyFieldName, header.InvoiceNo);
+                sb.AppendFormat("{0}={1}", GvType.KeyFieldName, header.InvoiceNo);
             }
 
-            _linesFilterExpressions = arr.ToString();
+            _linesFilterExpressions = sb.ToString();
         }
         #endregion
     }

@@ -209,12 +209,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
                     c.GetType().BaseType == typeof(BaseValidator) || 
                     c.GetType().BaseType == typeof(BaseCompareValidator))
 				{
-					var control2 = (WebControl)c;
-					if (control2.ID != null)
+					var webControl = (WebControl)c;
+					if (webControl.ID != null)
 					{
-						PropertyInfo prop = GetType().GetProperty(control2.ID);
+						PropertyInfo prop = GetType().GetProperty(webControl.ID);
 						if (prop != null && c.GetType() == prop.PropertyType)
-							prop.SetValue(this, control2, null);
+							prop.SetValue(this, webControl, null);
 					}
 				}
 

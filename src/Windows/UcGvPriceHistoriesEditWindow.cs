@@ -113,7 +113,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         /// </summary>
         protected override void SetFilterExpressions()
         {
-            var arr = new StringBuilder();
+            var sb = new StringBuilder();
 
             // Populate location from UI control
             if (LocationField != null)
@@ -124,10 +124,10 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 // id dropdowns.
                 if (locationId != 0)
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
                     var emLocation = new EmLocations();
-                    arr.AppendFormat("{0}={1}", emLocation.ForeignKeyFieldName, locationId);
+                    sb.AppendFormat("{0}={1}", emLocation.ForeignKeyFieldName, locationId);
                 }
             }
 
@@ -137,12 +137,12 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 string modelNo = WebUtils.GetValueFromControlAsString(ModelNoField);
                 if (!string.IsNullOrEmpty(modelNo))
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
                     // No wildcards are added, so LIKE matches only the text as entered unless the
                     // user includes them; single quotes are doubled to stay inside the string
                     // literal.
-                    arr.AppendFormat("{0} LIKE '{1}'", "ModelNo", modelNo.Replace("'", "''"));
+                    sb.AppendFormat("{0} LIKE '{1}'", "ModelNo", modelNo.Replace("'", "''"));
                 }
             }
 
@@ -153,9 +153,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
                 if (productCatId != 0)
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}={1}", _emProductCatDm.ForeignKeyFieldName, productCatId);
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}={1}", _emProductCatDm.ForeignKeyFieldName, productCatId);
                 }
             }
 
@@ -166,9 +166,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
                 if (productSubCatId != 0)
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}={1}", _emProductSubCatDm.ForeignKeyFieldName, productSubCatId);
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}={1}", _emProductSubCatDm.ForeignKeyFieldName, productSubCatId);
                 }
             }
 
@@ -179,9 +179,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
                 if (supplierId != 0)
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}={1}", _emSupplierDm.ForeignKeyFieldName, supplierId);
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}={1}", _emSupplierDm.ForeignKeyFieldName, supplierId);
                 }
             }
 
@@ -192,9 +192,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
                 if (manufacturerId != 0)
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}={1}", _emManufacturerDm.ForeignKeyFieldName, manufacturerId);
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}={1}", _emManufacturerDm.ForeignKeyFieldName, manufacturerId);
                 }
             }
 
@@ -204,9 +204,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 string price = WebUtils.GetValueFromControlAsString(PriceField);
                 if (!string.IsNullOrEmpty(price))
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}='{1}'", _emPriceDm.KeyFieldName, price.Replace("'", "''"));
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}='{1}'", _emPriceDm.KeyFieldName, price.Replace("'", "''"));
                 }
             }
 
@@ -216,19 +216,19 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 string productId = WebUtils.GetValueFromControlAsString(ProductField);
                 if (!string.IsNullOrEmpty(productId))
                 {
-                    if (arr.Length > 0)
-                        arr.Append(" and ");
-                    arr.AppendFormat("{0}='{1}'", _emProductDm.ForeignKeyFieldName, productId.Replace("'", "''"));
+                    if (sb.Length > 0)
+                        sb.Append(" and ");
+                    sb.AppendFormat("{0}='{1}'", _emProductDm.ForeignKeyFieldName, productId.Replace("'", "''"));
                 }
             }
 
             // With no criteria chosen, the entity's default filter is used instead.
-            if (arr.Length == 0)
-                arr.Append(Em.DefaultFilterExpressions);
+            if (sb.Length == 0)
+                sb.Append(Em.DefaultFilterExpressions);
 
             // If the default filter is empty too, FilterExpressions keeps its earlier value.
-            if (arr.Length > 0)
-                FilterExpressions = arr.ToString();
+            if (sb.Length > 0)
+                FilterExpressions = sb.ToString();
         }
         #endregion
 

@@ -31,9 +31,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
                 HttpServerUtility server = HttpContext.Current.Server;
                 string username = server.HtmlEncode(UsernameField.Text);
                 string pass = server.HtmlEncode(PasswordField.Text);
-                bool rem = RememberMeField != null ? RememberMeField.Checked : false;
+                bool rememberMe = RememberMeField != null ? RememberMeField.Checked : false;
                 var auth = new Authentication();
-                if (auth.LoginPerson(username, pass, rem, null))
+                if (auth.LoginPerson(username, pass, rememberMe, null))
                 {
                     CurrentFormState = "saved";
                 }

@@ -97,8 +97,8 @@ namespace FenviTec.Publisher.UI.Web.Windows
 			CurrentFormState = "blank";
 			if (_personId > 0)
 			{
-				var memPerson = _personEm.SelectPersonById(_personId);
-				if ((memPerson != null) && (memPerson.NoTimesLoggedIn > 0))
+				var person = _personEm.SelectPersonById(_personId);
+				if ((person != null) && (person.NoTimesLoggedIn > 0))
 				{
 					var controls = new List<Control> {PassRow, ConfirmPassRow, AcceptTandCRow, AcceptPpRow, CaptchaRow, CaptchaImageRow};
 				    DisableControls(controls);

@@ -57,9 +57,10 @@ namespace FenviTec.Publisher.UI.Web.App
                 }
 
                 IIdentity id = HttpContext.Current.User.Identity;
-                // Roles are cached per user name, e.g. user "ann" under "rolesann"; with no cache
-                // entry the principal is left as it was.
-                string cacheKey = "roles" + id.Name;
+                // Roles are cached per person, under the roles key plus the ID that names the
+                // ticket, e.g. person 7 under "roles7"; with no cache entry the principal is left
+                // as it was.
+                string cacheKey = Common.Keys.SessionKeys.RolesKey + id.Name;
 
                 if (HttpContext.Current.Cache.Get(cacheKey) != null)
                 {

@@ -10,6 +10,7 @@ using FenviTec.Common.Web.UI.WebControls;
 using FenviTec.Common.UI.Security;
 using FenviTec.Common.System.String;
 
+using FenviTec.Publisher.Common.Keys;
 using FenviTec.Publisher.UI.Web.Windows;
 using FenviTec.Publisher.UI.Web.ViewsInterfaces;
 
@@ -59,10 +60,10 @@ namespace FenviTec.Publisher.UI.Web.Controls
         {
             var current = HttpContext.Current;
 
-            if (current.Session != null && current.Session["Captcha"] != null)
+            if (current.Session != null && current.Session[SessionKeys.Captcha] != null)
             {
                 var captcha = new Captcha(
-                    (string)current.Session["Captcha"],
+                    (string)current.Session[SessionKeys.Captcha],
                     (int)Width.Value,
                     (int)Height.Value,
                     RelativeFontSize,

@@ -429,7 +429,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
             // A tracker id already set in markup wins over the configured one.
             if (!String.IsNullOrEmpty(id) && string.IsNullOrEmpty(this.GoogleAnalytics.TrackerId))
-              this.GoogleAnalytics.TrackerId = ConfigurationManager.AppSettings["GoogleAnalyticsId"];
+              this.GoogleAnalytics.TrackerId = id;
           }
         }
 
@@ -473,7 +473,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
         protected string GetAccessKey(object value)
         {
-            return value == null ? null : (string) value;
+            return (string) value;
         }
 
         #endregion Generic Methods

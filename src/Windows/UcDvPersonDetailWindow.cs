@@ -23,11 +23,9 @@ namespace FenviTec.Publisher.UI.Web.Windows
             {
                 if (YearRanVal != null)
                 {
-                    string toYear;
                     int year = DateTime.Now.Year;
-                    toYear = year.ToString();
                     YearRanVal.MinimumValue = (DateTime.Now.Year-100).ToString();
-                    YearRanVal.MaximumValue = toYear;
+                    YearRanVal.MaximumValue = year.ToString();
                     YearRanVal.ErrorMessage = string.Format("Please enter a value between {0} and {1}",
                                                             YearRanVal.MinimumValue, YearRanVal.MaximumValue);
                 }

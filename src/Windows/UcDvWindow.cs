@@ -254,7 +254,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 					var ddl = (DropDownList)c;
 					
 					if (ddl.Items.FindByValue(string.Empty) == null)
-						if (ddl.Items.FindByValue((0).ToString()) == null)
+						if (ddl.Items.FindByValue("0") == null)
 							ddl.Items.Insert(0, new ListItem(DropDownFirstText, string.Empty));
 
 					if (DvControl.DataItem == null) continue;

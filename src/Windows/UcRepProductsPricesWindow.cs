@@ -22,8 +22,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
 
         public override void OnInit(object sender, EventArgs e)
         {
-            var em = new EmProductsPrices {DefaultFilterExpressions = FilterExpressions};
-            Em = em;
+            Em = new EmProductsPrices {DefaultFilterExpressions = FilterExpressions};
             if (RepeaterControl != null)
             {
                 RepeaterControl.ItemDataBound += RepeaterControlItemDataBound;

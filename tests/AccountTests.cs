@@ -5,7 +5,7 @@ using Xunit;
 namespace FenviTec.Publisher.UI.Web.Tests
 {
     /// <summary>
-    /// J2 to J9 and J27: the account pages and Authentication's public calls.
+    /// The account pages and Authentication's public calls.
     /// </summary>
     public class AccountTests
     {

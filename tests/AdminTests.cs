@@ -7,7 +7,7 @@ using Xunit;
 namespace FenviTec.Publisher.UI.Web.Tests
 {
     /// <summary>
-    /// J12 people, J21 transactions, J22 vend points, J23 verify-user responses, J24 log entries.
+    /// People, transactions, vend points, verify-user responses and log entries.
     /// </summary>
     public class AdminTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace FenviTec.Publisher.UI.Web.Tests
 {
     /// <summary>
-    /// J13 to J20, J25 and J26: the catalogue's grid and detail pages and the product listings.
+    /// The catalogue's grid and detail pages and the product listings.
     /// </summary>
     public class CatalogueTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace FenviTec.Publisher.UI.Web.Tests
 {
     /// <summary>
-    /// J1 the site shell, J10 the captcha image and sound, J11 text to image.
+    /// The site shell, the captcha image and sound, and text to image.
     /// </summary>
     public class SiteTests
     {

@@ -28,7 +28,7 @@ namespace FenviTec.Publisher.UI.Web.Windows
         private const string TotalAmountLabel = "TotalAmountLabel";
 
         /// <summary>
-        /// The totals are never reset in the shown code, so each instance relies on the grid being
+        /// The totals are never reset, so each instance relies on the grid being
         /// bound once; a second bind on the same instance adds to the earlier sums.
         /// </summary>
         private decimal _totalPrice;
